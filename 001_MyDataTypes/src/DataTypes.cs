@@ -202,7 +202,7 @@ namespace MyDataTypes
 
     public class ObjectData
     {
-        public enum ObjectType{Coin,Bag,Chest,Powerup,Destruct,PlayerDestruct,EnemyDestruct, Event, Scenary}
+        public enum ObjectType{Coin,Bag,Chest,Powerup,Destruct,PlayerDestruct,EnemyDestruct, Event, Scenary, Decorative}
         public ObjectType objectType = ObjectType.Coin;
         public Vector2 location = new Vector2(0);
         public string name = "Surprise";
@@ -288,7 +288,7 @@ namespace MyDataTypes
 
     public class LevelData
     {
-        public enum LevelMode {Story,Survive,PVP,StopWaves,Protect,Destroy}
+        public enum LevelMode {Story,Survive,PVP,StopWaves,Protect,Destroy,Corrupt}
         public LevelMode levelMode = LevelMode.Story;
         public int levelNumber=1;
         public string name = "Level";

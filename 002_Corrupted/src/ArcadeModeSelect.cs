@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Primitives;
-using CorruptedUtility;
 using System.Xml.Serialization;
 
 namespace Corrupted

@@ -276,7 +276,7 @@ namespace Corrupted
 						{
                             // Burning and freezing only land on idle players; players in any other
                             // live state still take the damage below.
-                            if (gamePlay.ActivePlayers[k].unitState == Unit.UnitState.Idle)
+                            if (gamePlay.ActivePlayers[k].unitState == Unit.UnitState.Moving)
                             {
                                 if (arrow.aType == Arrow.AType.Fire)
                                 {

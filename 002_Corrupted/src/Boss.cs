@@ -164,7 +164,7 @@ namespace Corrupted
             // The Unknown_Enemy animation marks the HoodedFiend variant. It changes the ring and
             // smoke textures, the ranged animation, the charge settings, defend visuals and arrow
             // types in the rest of this class.
-            if (enemyType.enemyData.animation == EnemyData.Animations.Unknown_Enemy)
+            if (enemyType.enemyData.animation == EnemyData.Animations.Host)
             {
                 HoodedFiend = true;
                 bossRing = game.game1.Content.Load<Texture2D>("enemy\\hostring");
@@ -423,7 +423,7 @@ namespace Corrupted
 
             // During a teleport MovingToLocation holds the scripted destination, so pathfinding
             // must not overwrite it.
-            if (currentState != BossData.State.MovingToLocation && unitState == UnitState.Moving)
+            if (currentState != BossData.State.BlinkToLocation && unitState == UnitState.Moving)
             {
                 pathFinding(elapsed);
                 movingDirection = MovingToLocation - collisionCenter;
@@ -436,7 +436,7 @@ namespace Corrupted
 
             switch (bossData.bossStages[stage].states[evnt])
             {
-                case BossData.State.MeleeAttackingPlayer:
+                case BossData.State.AttackPlayer:
                     attackingPlayerStateMelee(elapsed);
                     time -= elapsed;
                     if (time <= 0)
@@ -444,7 +444,7 @@ namespace Corrupted
                         nextEvent();
                     }
                     break;
-                case BossData.State.RangedAttackingPlayer:
+                case BossData.State.AttackPlayerRanged:
                     attackingPlayerStateRanged(elapsed);
                     time -= elapsed;
                     if (time <= 0)
@@ -452,7 +452,7 @@ namespace Corrupted
                         nextEvent();
                     }
                     break;
-                case BossData.State.AdvancingToLocation:
+                case BossData.State.MoveToLocation:
                     if (unitState == UnitState.Moving)
                     {
                         // The boss counts as arrived within 5 pixels, because steps of moveSpeed
@@ -466,7 +466,7 @@ namespace Corrupted
                         }
                     }
                     break;
-                case BossData.State.MovingToLocation:
+                case BossData.State.BlinkToLocation:
                     // The boss stays off-map at (-200,-200) until the destination box is free of
                     // objects. Only then does it appear there, so it never spawns inside an
                     // obstacle.
@@ -496,7 +496,7 @@ namespace Corrupted
                         nextEvent();
                     }
                     break;
-                case BossData.State.Teleporting:
+                case BossData.State.MeleeAttack:
 
                     // Teleporting and TryingLuck end once the attack animation has gone back to
                     // idle.
@@ -505,13 +505,13 @@ namespace Corrupted
                         nextEvent();
                     }
                     break;
-                case BossData.State.TryingLuck:
+                case BossData.State.RangedAttack:
                     if (currentAnimation == idle)
                     {
                         nextEvent();
                     }
                     break;
-                case BossData.State.MeleeSuper:
+                case BossData.State.SuperMeleeSpin:
 
                     if (meleeSpin.Update(elapsed, Vector2.Zero, true))
                     {
@@ -524,7 +524,7 @@ namespace Corrupted
 
                     }
                     break;
-                case BossData.State.ThrustAttack:
+                case BossData.State.SuperMeleeCharge:
                     // The charge runs at five times base speed, and the normal speed is restored
                     // when the charge reports done.
                     moveSpeed = bossData.moveSpeed * 5;
@@ -539,7 +539,7 @@ namespace Corrupted
                         nextEvent();
                     }
                     break;
-                case BossData.State.RangedCone:
+                case BossData.State.SuperRangedCone:
                     if (rangedCone.Update(elapsed, AttackingDirection, Arrow.AType.Normal))
                     { 
                         movingDirection = Vector2.Zero;
@@ -550,7 +550,7 @@ namespace Corrupted
                         nextEvent();
                     }
                     break;
-                case BossData.State.RangedSpin:
+                case BossData.State.SuperRangedSpin:
                     if (rangedSpin.Update(elapsed, AttackingDirection))
                     {
                         movingDirection = Vector2.Zero;
@@ -561,7 +561,7 @@ namespace Corrupted
                         nextEvent();
                     }
                     break;
-                case BossData.State.Defend:
+                case BossData.State.Wait:
                     time -= elapsed;
                     unitState = UnitState.Waiting;
                     if (HoodedFiend)
@@ -587,7 +587,7 @@ namespace Corrupted
             // The boss leaves its collision-map cells before moving and is re-added at its new
             // cells after, so charOnNode always matches its current rectangle. Scripted moves skip
             // this because their helpers or the teleport handle movement.
-            if (currentState != BossData.State.MovingToLocation && currentState != BossData.State.RangedCone && currentState != BossData.State.RangedSpin && currentState != BossData.State.ThrustAttack && movingDirection.Length() > 0)
+            if (currentState != BossData.State.BlinkToLocation && currentState != BossData.State.SuperRangedCone && currentState != BossData.State.SuperRangedSpin && currentState != BossData.State.SuperMeleeCharge && movingDirection.Length() > 0)
             {
                 for (int x = (int)(collisionRectangle.Left * (0.013333334f)); x <= collisionRectangle.Right * (0.013333334f); x++)
                     for (int y = (int)(collisionRectangle.Top * (0.013333334f)); y <= collisionRectangle.Bottom * (0.013333334f); y++)
@@ -631,7 +631,7 @@ namespace Corrupted
                 // below 600 HP.
                 if (HP < bossData.bossStages[stage].StageEndHP / 100f * MaxHP)
                 {
-                    if (stage + 1 < bossData.bossStages.Count && currentState != BossData.State.MovingToLocation)
+                    if (stage + 1 < bossData.bossStages.Count && currentState != BossData.State.BlinkToLocation)
                     {
                         // A non-Hooded boss changes stage only when it is not touching level
                         // pixels or dynamic objects 1 pixel away. Otherwise the change waits for a
@@ -666,26 +666,26 @@ namespace Corrupted
                 }
                 switch (bossData.bossStages[stage].states[evnt])
                 {
-                    case BossData.State.MeleeAttackingPlayer:
+                    case BossData.State.AttackPlayer:
                         if (gamePlay.ActivePlayers.Count > 0)
                         {
                             target.targetUnit = gamePlay.ActivePlayers[gamePlay.random.Next(gamePlay.ActivePlayers.Count)];
                         }
                         time = bossData.bossStages[stage].time[evnt];
                         break;
-                    case BossData.State.RangedAttackingPlayer:
+                    case BossData.State.AttackPlayerRanged:
                         if (gamePlay.ActivePlayers.Count > 0)
                         {
                             target.targetUnit = gamePlay.ActivePlayers[gamePlay.random.Next(gamePlay.ActivePlayers.Count)];
                         }
                         time = bossData.bossStages[stage].time[evnt];
                         break;
-                    case BossData.State.AdvancingToLocation:
+                    case BossData.State.MoveToLocation:
                         target = new Target(bossData.bossStages[stage].Location[evnt]);
                         MovingToLocation = bossData.bossStages[stage].Location[evnt];
                        
                         break;
-                    case BossData.State.MovingToLocation:
+                    case BossData.State.BlinkToLocation:
                         for (int x = (int)(collisionRectangle.Left * (0.013333334f)); x <= collisionRectangle.Right * (0.013333334f); x++)
                             for (int y = (int)(collisionRectangle.Top * (0.013333334f)); y <= collisionRectangle.Bottom * (0.013333334f); y++)
                             {
@@ -703,7 +703,7 @@ namespace Corrupted
                         UpdateCollisionLocation();
                         MovingToLocation = bossData.bossStages[stage].Location[evnt];
                         break;
-                    case BossData.State.Teleporting:
+                    case BossData.State.MeleeAttack:
                         // sin/tan equals cos and cos*tan equals sin, so this is (-cos r, -sin r).
                         // It is undefined where tan is 0 or infinite, for example r = 0.
                         AttackingDirection.X = -(float)(Math.Sin(bossData.bossStages[stage].rotation[evnt]) / Math.Tan(bossData.bossStages[stage].rotation[evnt]));
@@ -713,7 +713,7 @@ namespace Corrupted
                         // the timer is exactly 0.
                         attack();
                         break;
-                    case BossData.State.TryingLuck:
+                    case BossData.State.RangedAttack:
 
                         if (gamePlay.ActivePlayers.Count > 0)
                         {
@@ -735,7 +735,7 @@ namespace Corrupted
                         currentAnimation.resetAnimation();
 
                         break;
-                    case BossData.State.MeleeSuper:
+                    case BossData.State.SuperMeleeSpin:
                         if (gamePlay.ActivePlayers.Count > 0)
                         {
                             target.targetUnit = gamePlay.ActivePlayers[gamePlay.random.Next(gamePlay.ActivePlayers.Count)];
@@ -743,7 +743,7 @@ namespace Corrupted
                         meleeSpin.SetLength(bossData.bossStages[stage].time[evnt]);
                         gamePlay.PlaySoundAtLocRandomPitch(MeleeSuperSound, collisionCenter);
                         break;
-                    case BossData.State.ThrustAttack:
+                    case BossData.State.SuperMeleeCharge:
                         moveSpeed = bossData.moveSpeed;
                         // If there are no active players, index 0 is still used below and
                         // ActivePlayers[0] would throw.
@@ -762,7 +762,7 @@ namespace Corrupted
                         unitState = UnitState.Attacking;
                         gamePlay.PlaySoundAtLocRandomPitch(ThrustSound, collisionCenter);
                         break;
-                    case BossData.State.RangedCone:
+                    case BossData.State.SuperRangedCone:
                         rangedCone.SetLength(bossData.bossStages[stage].time[evnt]);
                         currentAnimation.Rotation = bossData.bossStages[stage].rotation[evnt];
                         // As above, this gives (-cos, -sin) of rotation+pi/2. Normalize restores
@@ -774,7 +774,7 @@ namespace Corrupted
                         currentAnimation = bowAttack;
                         unitState = UnitState.Attacking;
                         break;
-                    case BossData.State.RangedSpin:
+                    case BossData.State.SuperRangedSpin:
                         rangedSpin.SetAtype();
                         AttackingDirection.X = -(float)(Math.Sin(currentAnimation.Rotation + 1.57f) / Math.Tan(currentAnimation.Rotation + 1.57f));
                         AttackingDirection.Y = -(float)(Math.Cos(currentAnimation.Rotation + 1.57f) * Math.Tan(currentAnimation.Rotation + 1.57f));
@@ -783,7 +783,7 @@ namespace Corrupted
                         currentAnimation = bowAttack;
                         unitState = UnitState.Attacking;
                         break;
-                    case BossData.State.Defend:
+                    case BossData.State.Wait:
                         unitState = UnitState.Waiting;
                         velocity = Vector2.Zero;
                         movingDirection = Vector2.Zero;
@@ -1448,7 +1448,7 @@ namespace Corrupted
                 {
                     for (int k = gamePlay.DestructObjs[i, j].Count - 1; k >= 0; k--)
                     {
-                        if (gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Destructible || gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.AttackableRandomLoot)
+                        if (gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Destruct || gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Destruct)
                         {
                             if (attackedArea.Intersects(gamePlay.DestructObjs[i, j][k].collisionRect) && !hitObjects.Contains(gamePlay.DestructObjs[i, j][k]))
                             {
@@ -1847,7 +1847,7 @@ namespace Corrupted
                     {
                         for (int z = 0; z < gamePlay.DestructObjs[x, y].Count; z++)
                         {
-                            if (gamePlay.DestructObjs[x, y][z].objectData.objectType == ObjectData.ObjectType.Destructible)
+                            if (gamePlay.DestructObjs[x, y][z].objectData.objectType == ObjectData.ObjectType.Destruct)
                             {
                                 somethingMoreToAttack = true;
                                 float tempDist = (gamePlay.DestructObjs[x, y][z].CollisionCenter - (collisionCenter)).Length();
@@ -1923,7 +1923,7 @@ namespace Corrupted
                     {
                         if (!hitObjects.Contains(gamePlay.DestructObjs[i, j][k]) && (gamePlay.DestructObjs[i, j][k].CollisionCenter - (collisionCenter)).Length() <= radius)
                         {
-                            if (gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.AttackableRandomLoot || gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Attackable)
+                            if (gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Destruct || gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Destruct)
                             {
                                 Vector2 direction = (gamePlay.DestructObjs[i, j][k].CollisionCenter - collisionCenter);
                                 direction.Normalize();

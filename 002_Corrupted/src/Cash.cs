@@ -30,7 +30,7 @@ namespace Corrupted
         // Level Cash Item constructor
         public Cash(GamePlay gamePlay, MyDataTypes.CashObjectData objectData) : base(gamePlay)
         {
-            cashType = objectData.cashType;
+            cashType = (CashType)objectData.cashType;
             location = objectData.location;
             // Level-placed items take the current back layer depth. Each one then lowers both
             // shared depths slightly so that later items get distinct draw depths.

@@ -341,7 +341,7 @@ namespace Corrupted
                             // A health pickup is skipped when one more potion would exceed
                             // potionsMax. For example, at 3 of 3 potions, 3 + 1 > 3 and the potion
                             // stays on the ground.
-                            case PowerupObjectData.PowerupType.Heath:
+                            case PowerupObjectData.PowerupType.Health:
                                 //Determine if we can carry anymore points. IF we are at the max, then we do nothing.
                                 if (((PlayerUnit)unit).HealthPotions + 1 > ((PlayerUnit)unit).playerData.potionsMax)
                                     continue;
@@ -397,7 +397,7 @@ namespace Corrupted
                                 Boss boss = unit as Boss;
                                 // The boss attacks only while it is in attack2, is idle itself,
                                 // and the player is not currently attacking.
-                                if ((boss.currentState == BossData.State.attack2) && (boss.unitState == Unit.UnitState.Idel) && (activePlayer.unitState != Unit.UnitState.Attacking))
+                                if ((boss.currentState == BossData.State.AttackPlayer) && (boss.unitState == Unit.UnitState.Moving) && (activePlayer.unitState != Unit.UnitState.Attacking))
                                 {
                                     // Points from the boss to the player. Normalize gives NaN
                                     // components if the two centres are equal.
@@ -550,7 +550,7 @@ namespace Corrupted
                                 if (!unit.isPlayer && unit.AIState != Unit.AIStates.onFire)
                                 {
                                     //The unit is "attacking" the destructable object...
-                                    if (((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.FAKEObstacle || ((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.Obstacle)
+                                    if (((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.Destruct || ((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.Destruct)
                                     {
                                         //If the colliding unit was a boss (i.e. object should take more damage...)
                                         if (unit.isBoss)
@@ -647,7 +647,7 @@ namespace Corrupted
                                 if (!unit.isPlayer && unit.AIState != Unit.AIStates.onFire)
                                 {
                                     //The unit is "attacking" the destructable object...
-                                    if (((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.FAKEObstacle || ((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.Obstacle)
+                                    if (((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.Destruct || ((ObjectData)gamePlay.DestructObjs[x, y][i].objectData).objectType == ObjectData.ObjectType.Destruct)
                                     {
                                         //If the colliding unit was a boss (i.e. object should take more damage...)
                                         if (unit.isBoss)

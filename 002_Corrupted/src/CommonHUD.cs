@@ -69,7 +69,7 @@ namespace Corrupted
         /// </summary>
         public virtual void update()
         {
-            if (gamePlay.eventHandler.currentEventType == EventData.KeyEvent.BOSS)
+            if (gamePlay.eventHandler.currentEventType == EventData.KeyEvent.Boss)
             {
                 boss = true;
 
@@ -110,7 +110,7 @@ namespace Corrupted
                 spriteBatch.DrawString(font, this.BossName, new Vector2(640, 50), new Color(200,100,100,255), 0, new Vector2(font.MeasureString(this.BossName).X / 2, 0), .75f, SpriteEffects.None, 0);
             }
 
-            if (gamePlay.eventHandler.currentEventType == EventData.KeyEvent.TIMED)
+            if (gamePlay.eventHandler.currentEventType == EventData.KeyEvent.TimeFail)
             {
                 // Timer in seconds as minutes and seconds, so 125.7 gives 2:05.
                 int min = (int)gamePlay.eventHandler.eventTimer / 60;
@@ -128,7 +128,7 @@ namespace Corrupted
 
             // Enemy pointers also show in obstacle arenas, which take priority over the objective
             // pointer.
-            if (gamePlay.eventHandler.showEnemyPointers || gamePlay.levelData.levelMode == LevelData.LevelMode.OBSTACLEARENA)
+            if (gamePlay.eventHandler.showEnemyPointers || gamePlay.levelData.levelMode == LevelData.LevelMode.StopWaves)
             {
                 float angle = 0;
                 Vector2 relativeDistance = new Vector2();
@@ -199,7 +199,7 @@ namespace Corrupted
 
             // Arena timer has a black shadow two pixels down and right, drawn under the yellow
             // text.
-            if (gamePlay.levelData.levelMode == LevelData.LevelMode.OBSTACLEARENA)
+            if (gamePlay.levelData.levelMode == LevelData.LevelMode.StopWaves)
             {
                 //Displays minute:second
                 int min = (int)gamePlay.eventHandler.ArenaTimer / 60;
@@ -215,7 +215,7 @@ namespace Corrupted
             }
             // Wave number is the current event index; it shows large mid-screen while
             // displayAreaNumber is set, otherwise small at the top.
-            if (gamePlay.levelData.levelMode ==LevelData.LevelMode.SPAWN_INTERVAL)
+            if (gamePlay.levelData.levelMode ==LevelData.LevelMode.Survive)
             {
                 //Displays round/wave number
                 if (gamePlay.eventHandler.displayAreaNumber)

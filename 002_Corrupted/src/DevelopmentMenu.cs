@@ -108,7 +108,7 @@ namespace Corrupted
                 name = "Test", 
                 playerStartLocation = new List<Vector2> {new Vector2(800,800), new Vector2(830,840) }, 
                 levelEvents = new EventData { gameEvents = new List<EventData.GameEvent> {new EventData.GameEvent {
-                    spawnPoints = new List<SpawnPointData> {new SpawnPointData{attackPlayers = true, enemyType = 0, goalLocation = new Rectangle(1000,1200,100,100), minSpawnTime = 1, maxSpawnTime=3, numberToSpawn = 100, spawnLocation = new Rectangle(10,1300,60,60), spawnPointType = SpawnPointData.SpawnPointType.Random, TimerInSeconds = 0 } },
+                    spawnPoints = new List<SpawnPointData> {new SpawnPointData{attackPlayers = true, enemyType = 0, goalLocation = new Rectangle(1000,1200,100,100), minSpawnTime = 1, maxSpawnTime=3, numberToSpawn = 100, spawnLocation = new Rectangle(10,1300,60,60), spawnPointType = SpawnPointData.SpawnPointType.SpawnedNumber, TimerInSeconds = 0 } },
                     staticEnemies = new List<StaticEnemyData> { new StaticEnemyData { location = new Vector2(400,900), enemyType = 0, eventNumber = 0 } }, 
                     eventTimer = 0,
                     eventObjects = new List<ObjectData> { new EventObjectData { texture = "Texture", collisionRectangle = new Rectangle(), location = new Vector2() } }                     

@@ -63,7 +63,7 @@ namespace Corrupted
         /// </summary>
         protected void updateColData()
         {
-            if (objectData.objectType != DynamicObjectData.ObjectType.Decorative && objectData.objectType != DynamicObjectData.ObjectType.littlePass)
+            if (objectData.objectType != DynamicObjectData.ObjectType.Decorative && objectData.objectType != DynamicObjectData.ObjectType.Decorative)
             {
                 int topLeft = 0;
                 int topRight = 0;
@@ -218,9 +218,9 @@ namespace Corrupted
             locY = (byte)(location.Y / GamePlay.objGridSize);
             // Targets are only shown on the HUD when the current event is a kill event, or a time
             // trial whose failure check depends on the key event.
-            if (destObjData.objectType == DynamicObjectData.ObjectType.Target && gamePlay.eventHandler != null)
+            if (destObjData.objectType == DynamicObjectData.ObjectType.PlayerDestruct && gamePlay.eventHandler != null)
             {
-                if (gamePlay.eventHandler.eventData.gameEvents[gamePlay.eventHandler.currentEvent].keyEvent == EventData.KeyEvent.KillObjects || (gamePlay.eventHandler.eventData.gameEvents[gamePlay.eventHandler.currentEvent].keyEvent == EventData.KeyEvent.TimeTrial && gamePlay.eventHandler.eventData.gameEvents[gamePlay.eventHandler.currentEvent].timeFail == EventData.TimeFail.CheckKeyEvent))
+                if (gamePlay.eventHandler.eventData.gameEvents[gamePlay.eventHandler.currentEvent].keyEvent == EventData.KeyEvent.PlayerObject || (gamePlay.eventHandler.eventData.gameEvents[gamePlay.eventHandler.currentEvent].keyEvent == EventData.KeyEvent.TimeFail && gamePlay.eventHandler.eventData.gameEvents[gamePlay.eventHandler.currentEvent].timeFail == EventData.TimeFail.PlayerObject))
                 {
                       gamePlay.commonHUD.ObjectLocations.Add(this);
                 }
@@ -296,7 +296,7 @@ namespace Corrupted
             }
             // After death, moving objects keep sliding by 6 times the hit direction on every
             // update.
-            if (destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.OnDestruct)
+            if (destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.Destroyed)
             {
                 if (HP <= 0 && destObjData.MoveWhenDestroyed)
                 {
@@ -314,7 +314,7 @@ namespace Corrupted
                     }
                 }
             }
-            else if (destObjData.playAnimationAfter != DestructObjectData.PlayAnimationAfter.OnLoad)
+            else if (destObjData.playAnimationAfter != DestructObjectData.PlayAnimationAfter.DestroyKeep)
             {
                 if (backAnimation.IsMaxFrame() && (foreAnimation == null || foreAnimation.IsMaxFrame()))
                 {
@@ -412,7 +412,7 @@ namespace Corrupted
                 }
 
             }
-            if(destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.OnHit)
+            if(destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.Hit)
             {
                 backAnimation.Play();
                 if (foreAnimation != null)
@@ -429,7 +429,7 @@ namespace Corrupted
                 }
                 // The destroy animation only plays if there is more than one frame to show.
                 // Otherwise the object leaves the grid and bucket at once.
-                if ((destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.OnDestruct || destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.OnLoad)
+                if ((destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.Destroyed || destObjData.playAnimationAfter == DestructObjectData.PlayAnimationAfter.DestroyKeep)
                     && (backAnimation.framecount > 1 || (foreAnimation != null && foreAnimation.framecount > 1)))
                 {
                     backAnimation.Play();

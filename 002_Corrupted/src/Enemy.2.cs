@@ -79,44 +79,44 @@ namespace Corrupted
             switch (enemyData.eColor)
             {
                 // Blue uses the blue sheets, except for PickAxe, which uses the lightblue folder.
-                case EnemyData.EColor.blue:
+                case EnemyData.EColor.Blue:
                     color = "/blue/blue-";
-                    if (enemyData.animation == EnemyData.Animations.PickAxe)
+                    if (enemyData.animation == EnemyData.Animations.VillagePick)
                         color = "/lightblue/lightblue-";
                     break;
                 // The green colour maps to the red folder by default. Only Axe has a green folder,
                 // and Archer falls back to the base sheets.
-                case EnemyData.EColor.green:
+                case EnemyData.EColor.Red:
                     color = "/red/red-";
-                    if (enemyData.animation == EnemyData.Animations.Axe)
+                    if (enemyData.animation == EnemyData.Animations.VillagerAxe)
                         color = "/green/green-";
-                    else if (enemyData.animation == EnemyData.Animations.Archer)
+                    else if (enemyData.animation == EnemyData.Animations.Ranger)
                     {
                         color = "/";
                     }
                     break;
                 // White maps to the Yellow folder, except for Axe and PickAxe, which use the base
                 // sheets.
-                case EnemyData.EColor.white:
+                case EnemyData.EColor.Yellow:
                     color = "/Yellow/Yellow-";
-                    if (enemyData.animation == EnemyData.Animations.Axe || enemyData.animation == EnemyData.Animations.PickAxe)
+                    if (enemyData.animation == EnemyData.Animations.VillagerAxe || enemyData.animation == EnemyData.Animations.VillagePick)
                     {
                         color = "/";
                     }
                     break;
                 // Black always uses the Black folder, whatever the weapon.
-                case EnemyData.EColor.black:
+                case EnemyData.EColor.Black:
                     color = "/Black/Black-";
                     break;
                 // Purple and orange fall back to the base sheets for Axe and PickAxe.
-                case EnemyData.EColor.purple:
+                case EnemyData.EColor.Purple:
                     color = "/Purple/Purple-";
-                    if (enemyData.animation == EnemyData.Animations.Axe || enemyData.animation == EnemyData.Animations.PickAxe)
+                    if (enemyData.animation == EnemyData.Animations.VillagerAxe || enemyData.animation == EnemyData.Animations.VillagePick)
                         color = "/";
                     break;
-                case EnemyData.EColor.orange:
+                case EnemyData.EColor.Orange:
                     color = "/Orange/Orange-";
-                    if (enemyData.animation == EnemyData.Animations.Axe || enemyData.animation == EnemyData.Animations.PickAxe)
+                    if (enemyData.animation == EnemyData.Animations.VillagerAxe || enemyData.animation == EnemyData.Animations.VillagePick)
                         color = "/";
 
                     break;
@@ -128,7 +128,7 @@ namespace Corrupted
             // frames. All frames sit in a single row at y = 0. Each frame's x equals the previous
             // frame's x plus its width plus 1, which leaves a 1-pixel gap. For example, frame 0
             // spans x 0 to 92 (width 93), so frame 1 starts at 94.
-            if (enemyData.animation == EnemyData.Animations.Axe)
+            if (enemyData.animation == EnemyData.Animations.VillagerAxe)
             {
 
                 idle = "Enemy/VillageAxe" + color + "VillageAxe-idle";
@@ -315,7 +315,7 @@ namespace Corrupted
             new Vector2( 0 +  50,  0 +  19),};
                 #endregion
             }
-            else if (enemyData.animation == EnemyData.Animations.PickAxe)
+            else if (enemyData.animation == EnemyData.Animations.VillagePick)
             {
                 // PickAxe reuses the VillagePickAxe folder layout and the same seven sheet
                 // suffixes as Axe. Only the frame sizes and pivots differ.
@@ -510,7 +510,7 @@ namespace Corrupted
                 #endregion
                 #endregion
             }
-            else if (enemyData.animation == EnemyData.Animations.Archer)
+            else if (enemyData.animation == EnemyData.Animations.Ranger)
             {
                 // The Archer is the only branch whose ranged sheet is specific to its own folder
                 // ("ranger-bow"). Its melee sheets are named SlashLeft and SlashRight.
@@ -759,7 +759,7 @@ namespace Corrupted
                 #endregion
                 #endregion 
             }
-            else if (enemyData.animation == EnemyData.Animations.Long_Sword)
+            else if (enemyData.animation == EnemyData.Animations.KnightSword)
             {
                 // All three Knight variants share the folder and the colour prefix. The weapon is
                 // chosen by the suffix (-Sword, -ShldSwd, -Mace). All of them use the same
@@ -1000,7 +1000,7 @@ namespace Corrupted
                 #endregion
                 #endregion
             }
-            else if(enemyData.animation == EnemyData.Animations.Shield_Sword)
+            else if(enemyData.animation == EnemyData.Animations.KnightSwordShield)
             {
                 // Shield_Sword is one of only two types, along with Host, whose block sheet gets
                 // loaded further down.
@@ -1274,7 +1274,7 @@ namespace Corrupted
                 #endregion
                 #endregion
             }
-            else if (enemyData.animation == EnemyData.Animations.Mace_Sword)
+            else if (enemyData.animation == EnemyData.Animations.KnightMace)
             {
 
                 // Mace_Sword sets a block sheet name ("blocking", not "block"). The defend load
@@ -1779,19 +1779,19 @@ namespace Corrupted
                 // Blue, black and any colour not listed use the base sheets.
                 switch (enemyData.eColor)
                 {
-                    case EnemyData.EColor.blue:
+                    case EnemyData.EColor.Blue:
                         color = "/";
                         break;
-                    case EnemyData.EColor.green:
+                    case EnemyData.EColor.Red:
                         color = "/Pink/Pink-";
                         break;
-                    case EnemyData.EColor.white:
+                    case EnemyData.EColor.Yellow:
                         color = "/White/White-";
                         break;
-                    case EnemyData.EColor.black:
+                    case EnemyData.EColor.Black:
                         color = "/";
                         break;
-                    case EnemyData.EColor.purple:
+                    case EnemyData.EColor.Purple:
                         color = "/Purple/Purple-";
                         break;
                     default:
@@ -1877,7 +1877,7 @@ namespace Corrupted
             }
             // Only these two types load a defend texture. For the other types, textures.defend is
             // left as Textures initialises it.
-            if (enemyData.animation == EnemyData.Animations.Shield_Sword || enemyData.animation == EnemyData.Animations.Host)
+            if (enemyData.animation == EnemyData.Animations.KnightSwordShield || enemyData.animation == EnemyData.Animations.Host)
             {
                 textures.defend = game1.Content.Load<Texture2D>(textureNameBlock);
             }

@@ -77,7 +77,7 @@ namespace Corrupted
             // shared value again.
             Unit.shadow = GamePlay.shadow;
             #region Load All Animations
-            if (enemyData.animation == MyDataTypes.EnemyData.Animations.Slime)
+            if (enemyData.animation == MyDataTypes.EnemyData.Animations.Princess)
             {
                 // Slimes use a 40-pixel box instead of the 72 set in the constructor, so the
                 // rectangle and centre must be rebuilt here from the new size.
@@ -222,7 +222,7 @@ namespace Corrupted
                             SpawnPoint.SpawnAgain = true;
                         }
                         gamePlay.Enemies.Remove(this);
-                        if (drop == MyDataTypes.DropType.RandomNonPowerUp)
+                        if (drop == MyDataTypes.DropType.Random)
                         {
                             // Next(0, 6) returns 0 to 5, so the random drop is one of the first
                             // six DropType values, in declaration order.
@@ -232,7 +232,7 @@ namespace Corrupted
                         // that target is a PlayerUnit.
                         if (target.targetUnit != null)
                             gamePlay.SoulEffect[((PlayerUnit)target.targetUnit).activePlayerNumber].addSoul(this.collisionCenter);
-                        if (drop != MyDataTypes.DropType.None)
+                        if (drop != MyDataTypes.DropType.Nothing)
                         {
                             Vector2 dropLocation = collisionCenter;
                             // The 80-pixel margin is scaled by camera zoom; at zoom 2 the radius
@@ -252,17 +252,14 @@ namespace Corrupted
                                 {
                                     // The random and "all" kinds create nothing at this point.
                                     case MyDataTypes.DropType.Random:
-                                    case MyDataTypes.DropType.RandomNonPowerUp:
-                                    case MyDataTypes.DropType.All:
-                                    case MyDataTypes.DropType.AllNonPowerUp:
                                         break;
-                                    case MyDataTypes.DropType.PowerUp:
-                                        gamePlay.droppedPowerUps.Add(new Powerup(gamePlay, MyDataTypes.PowerupObjectData.PowerupType.Green, dropLocation));
+                                    case MyDataTypes.DropType.Health:
+                                        gamePlay.droppedPowerUps.Add(new Powerup(gamePlay, MyDataTypes.PowerupObjectData.PowerupType.Health, dropLocation));
                                         break;
                                     case MyDataTypes.DropType.Coin:
                                         gamePlay.droppedCash.Add(new Cash(gamePlay, Cash.CashType.Coin, dropLocation));
                                         break;
-                                    case MyDataTypes.DropType.BigCoin:
+                                    case MyDataTypes.DropType.Bar:
                                         gamePlay.droppedCash.Add(new Cash(gamePlay, Cash.CashType.Bag, dropLocation));
                                         break;
                                     case MyDataTypes.DropType.Chest:
@@ -698,16 +695,16 @@ namespace Corrupted
             {
                 // Mage, Slime and MageNoRanged never use melee. Only Mage uses ranged attacks, so
                 // Slime and MageNoRanged attack no player here.
-                if (enemyData.animation != MyDataTypes.EnemyData.Animations.Mage
-                    && enemyData.animation != MyDataTypes.EnemyData.Animations.Slime
-                    && enemyData.animation != MyDataTypes.EnemyData.Animations.MageNoRanged)
+                if (enemyData.animation != MyDataTypes.EnemyData.Animations.Ranger
+                    && enemyData.animation != MyDataTypes.EnemyData.Animations.Princess
+                    && enemyData.animation != MyDataTypes.EnemyData.Animations.Princess)
                     attackingPlayerStateMelee(elapsed);
-                if (enemyData.animation == MyDataTypes.EnemyData.Animations.Mage)
+                if (enemyData.animation == MyDataTypes.EnemyData.Animations.Ranger)
                     attackingPlayerStateRanged(elapsed);
             }
             #endregion
             #region AIStates
-            else if (AIState == AIStates.Idle)
+            else if (AIState == AIStates.MoveToGoal)
             {
                 if (target.TargetLocation != Vector2.Zero)
                 {
@@ -881,7 +878,7 @@ namespace Corrupted
             {
                 // A Tank that is not attacking blocks only when it has line of sight, block
                 // capacity left and no status effect. Otherwise it moves.
-                if (unitState != UnitState.Attacking && enemyData.animation == MyDataTypes.EnemyData.Animations.Tank)
+                if (unitState != UnitState.Attacking && enemyData.animation == MyDataTypes.EnemyData.Animations.KnightSwordShield)
                 {
                     if (LOS && DefendDamage > 0 && PowerUpEffect == Arrow.AType.Normal)
                     {

@@ -23,7 +23,7 @@ namespace Corrupted
         private Vector2 AttackingDirection = new Vector2(0, 0);
 
 		//Enemy Attack States
-		private AttackState attackState = AttackState.NoAttack;
+		private AttackState attackState = AttackState.Attack;
 
 		//Movement
 		public List<Vector2> path;

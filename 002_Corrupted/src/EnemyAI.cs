@@ -295,7 +295,7 @@ namespace Corrupted
                 for(int j = 0; j < gamePlay.DestructObjs.GetLength(0); j++)
                     for (int i = 0; i < gamePlay.DestructObjs.GetLength(1); i++)
                         for(int k = 0; k < gamePlay.DestructObjs[j, i].Count; k++)
-                        if (gamePlay.DestructObjs[j, i][k].objectData.objectType == ObjectData.ObjectType.Burnable)
+                        if (gamePlay.DestructObjs[j, i][k].objectData.objectType == ObjectData.ObjectType.EnemyDestruct)
                         {
                             AHealthyTarget = true;
                             float tempDist = (gamePlay.DestructObjs[j, i][k].CollisionCenter - collisionCenter).Length();
@@ -684,8 +684,8 @@ namespace Corrupted
             for(int i = 0; i < gamePlay.DestructObjs.GetLength(0); i++)
                 for (int j = 0; j < gamePlay.DestructObjs.GetLength(1); j++)
                     for (int k = gamePlay.DestructObjs[i,j].Count-1; k >= 0; k--)
-                        if (gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Burnable ||
-                            gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.BreakableNormalObject)
+                        if (gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.EnemyDestruct ||
+                            gamePlay.DestructObjs[i, j][k].objectData.objectType == ObjectData.ObjectType.Destruct)
                             if (attackedArea.Intersects(gamePlay.DestructObjs[i, j][k].collisionRect) && !hitObjects.Contains(gamePlay.DestructObjs[i, j][k]))
                             {
                                 Vector2 tHitDirection = gamePlay.DestructObjs[i, j][k].CollisionCenter - collisionCenter;

@@ -51,7 +51,7 @@ namespace Corrupted
                 spawnData.spawnLocation.Width - gamePlay.EnemiesTypes[spawnData.enemyType].collisionRadius,
                 spawnData.spawnLocation.Height - gamePlay.EnemiesTypes[spawnData.enemyType].collisionRadius);
 
-            if (SpawnType == SpawnPointData.SpawnPointType.SpawnForTime)
+            if (SpawnType == SpawnPointData.SpawnPointType.TimeBased)
             {
                 SpawnTimeLeft = spawnData.TimerInSeconds;
             }
@@ -97,14 +97,14 @@ namespace Corrupted
             // The timer advances faster with more players, so two players reach the next spawn in
             // half the time.
             spawnTimer += elapsed * gamePlay.ActivePlayers.Count;
-            if (SpawnType == SpawnPointData.SpawnPointType.SpawnForTime)
+            if (SpawnType == SpawnPointData.SpawnPointType.TimeBased)
             {
                 SpawnTimeLeft -= elapsed;
             }
             if (SpawnAgain)
             {
-                if (SpawnType == SpawnPointData.SpawnPointType.SpawnUntilDead && numberToSpawn > 0 ||
-                    SpawnType == SpawnPointData.SpawnPointType.SpawnForTime)
+                if (SpawnType == SpawnPointData.SpawnPointType.SpawnedNumber && numberToSpawn > 0 ||
+                    SpawnType == SpawnPointData.SpawnPointType.TimeBased)
                 {
                     if (spawnTimer > NextSpawnTime && gamePlay.Enemies.Count < maxEnemysPerPlayer)
                     {
@@ -119,7 +119,7 @@ namespace Corrupted
                             return;
                         }
 
-                        DropType dropType = DropType.None;
+                        DropType dropType = DropType.Nothing;
                         // A drop is handed out with a chance of about (drops + 1) / numberToSpawn.
                         // Once the drops left reach or exceed the spawns left, every spawn takes
                         // one, so the pool tends to empty before the count does.
@@ -131,7 +131,7 @@ namespace Corrupted
                             drops.RemoveAt(dropRan);
                         }
 
-                        if (spawnData.enemySetting == SpawnPointData.EnemySetting.GoalLocation)
+                        if (spawnData.enemySetting == SpawnPointData.EnemySetting.MoveTo)
                         {
                             enemeyState = Unit.AIStates.MoveToGoal;
 
@@ -144,7 +144,7 @@ namespace Corrupted
                             gamePlay.Enemies.Last().LevelGoal = spawnData.goalLocation;
                             gamePlay.Enemies.Last().AIState = Unit.AIStates.MoveToGoal;
                         }
-                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.DestructableObject)
+                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.Object)
                         {
                             bool foundObj = false;
                             float maxDist = 10000;
@@ -159,7 +159,7 @@ namespace Corrupted
                                     for (int a = 0; a < gamePlay.DestructObjs[i, j].Count; a++)
                                     {
                                         if (gamePlay.DestructObjs[i, j][a].objectData.objectType ==
-                                            ObjectData.ObjectType.ReactableWithEnemy)
+                                            ObjectData.ObjectType.EnemyDestruct)
                                         {
                                             foundObj = true;
                                             float objdist =
@@ -188,10 +188,10 @@ namespace Corrupted
                             {
                                 // With no reactable object left, the setting is switched for good.
                                 // This spawn still counts below even though no enemy was added.
-                                spawnData.enemySetting = SpawnPointData.EnemySetting.AttackPlayers;
+                                spawnData.enemySetting = SpawnPointData.EnemySetting.Attack;
                             }
                         }
-                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.AttackPlayers)
+                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.Attack)
                         {
                             int targetIndex = gamePlay.random.Next(gamePlay.ActivePlayers.Count);
                             enemeyState = Unit.AIStates.AttackPlayer;
@@ -200,7 +200,7 @@ namespace Corrupted
                             gamePlay.Enemies.Last().LevelGoal = spawnData.goalLocation;
                             gamePlay.Enemies.Last().AIState = Unit.AIStates.AttackPlayer;
                         }
-                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.MoveToArea)
+                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.MoveToRemove)
                         {
                             enemeyState = Unit.AIStates.MoveToGoal;
 
@@ -214,7 +214,7 @@ namespace Corrupted
                             gamePlay.Enemies.Last().AIState = Unit.AIStates.MoveToGoal;
                             gamePlay.Enemies.Last().RemoveAtGoal = true;
                         }
-                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.MoveToSpawnArea)
+                        else if (spawnData.enemySetting == SpawnPointData.EnemySetting.MoveToAnchored)
                         {
                             enemeyState = Unit.AIStates.MoveToGoal;
 
@@ -241,8 +241,8 @@ namespace Corrupted
             }
             // Removing the spawner from the handler's list during its own update assumes the
             // caller's loop allows this.
-            if (SpawnType == SpawnPointData.SpawnPointType.SpawnUntilDead && numberToSpawn <= 0 ||
-                SpawnType == SpawnPointData.SpawnPointType.SpawnForTime && SpawnTimeLeft <= 0)
+            if (SpawnType == SpawnPointData.SpawnPointType.SpawnedNumber && numberToSpawn <= 0 ||
+                SpawnType == SpawnPointData.SpawnPointType.TimeBased && SpawnTimeLeft <= 0)
             {              
                 gamePlay.eventHandler.enemySpawner.Remove(this);
             }

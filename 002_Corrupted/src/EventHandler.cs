@@ -79,7 +79,7 @@ namespace Corrupted
             currentEventType = eventData.gameEvents[currentEvent].keyEvent;
 
 
-            if (gamePlay.levelData.levelMode == LevelData.LevelMode.ARENA)
+            if (gamePlay.levelData.levelMode == LevelData.LevelMode.Survive)
             {
                 IsArena = true;
                 displayAreaNumber = true;
@@ -112,11 +112,11 @@ namespace Corrupted
             // level stops at that event.
             if (!gamePlay.game1.NoEvents)
             {
-                if (eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.PLAYCUTSCENE)
+                if (eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.Cutscene)
                 {
                     // The song changes here, before the cutscene, when a PLAYSONG event comes
                     // next. This lets the music start under the cutscene rather than after it.
-                    if (currentEvent + 1 < eventData.gameEvents.Count && eventData.gameEvents[currentEvent + 1].keyEvent == EventData.KeyEvent.PLAYSONG)
+                    if (currentEvent + 1 < eventData.gameEvents.Count && eventData.gameEvents[currentEvent + 1].keyEvent == EventData.KeyEvent.Boss)
                     {
                         gamePlay.ChangeSong();
                     }
@@ -176,7 +176,7 @@ namespace Corrupted
                     // sets CSskipped only after the first event has run.
                     if (CSskipped)
                     {
-                        if (eventData.gameEvents[currentEvent - 1].keyEvent != EventData.KeyEvent.PLAYCUTSCENE)
+                        if (eventData.gameEvents[currentEvent - 1].keyEvent != EventData.KeyEvent.Cutscene)
                         {
                             CSskipped = false;
                         }
@@ -215,7 +215,7 @@ namespace Corrupted
                     {
                         // Actors are created as enemies but kept in gamePlay.Actors. When the
                         // cutscene ends, only the ones not hidden move into gamePlay.Enemies.
-                        gamePlay.Actors.Add(new Enemy(gamePlay.EnemiesTypes[temp.Value], tempEvent.actorLocation[temp.Key], new Enemy.Target(tempEvent.actorLocation[temp.Key]), gamePlay, Unit.AIStates.AttackPlayer, DropType.NOTHING));
+                        gamePlay.Actors.Add(new Enemy(gamePlay.EnemiesTypes[temp.Value], tempEvent.actorLocation[temp.Key], new Enemy.Target(tempEvent.actorLocation[temp.Key]), gamePlay, Unit.AIStates.AttackPlayer, DropType.Nothing));
                         gamePlay.Actors.Last().currentAnimation.Rotation = tempEvent.actorRotation[temp.Key];
                         gamePlay.Actors.Last().Hide = tempEvent.ActorHide[temp.Key];
                         gamePlay.Actors.Last().Key = temp.Key;
@@ -224,13 +224,13 @@ namespace Corrupted
 
                 // Both timed event types load their countdown from the event data. TIMETRIGGER
                 // fails the level when the countdown runs out, and TIMEEVENT simply moves on.
-                if (eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.TIMEEVENT || eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.TIMETRIGGER)
+                if (eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.Time || eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.TimeFail)
                 {
                     eventTimer = eventData.gameEvents[currentEvent].eventTimer;
                 }
                 // A PLAYSONG event is also the boss fight: its bosses are spawned here, and update
                 // ends the event once all bosses and enemies are gone.
-                if (eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.PLAYSONG)
+                if (eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.Boss)
                 {
                     for (int n = 0; n < eventData.gameEvents[currentEvent].bossData.Count; n++)
                     {
@@ -257,13 +257,13 @@ namespace Corrupted
                         Enemy.Target target;
                         switch (enemy.setting)
                         {
-                            case StaticEnemyData.Setting.ATTACK:
+                            case StaticEnemyData.Setting.Attack:
                                 aiState = Unit.AIStates.AttackPlayer;
                                 // An ATTACK enemy targets a random active player. If there are no
                                 // players, Next(0) returns 0 and the indexer throws.
                                 target = new Enemy.Target(gamePlay.ActivePlayers[gamePlay.random.Next(gamePlay.ActivePlayers.Count)]);
                                 break;
-                            case StaticEnemyData.Setting.PATROL:
+                            case StaticEnemyData.Setting.Patrol:
                                 aiState = Unit.AIStates.Patrol;
                                 // A PATROL enemy starts toward the first point of its path, so
                                 // PatrolPath must not be empty.
@@ -277,7 +277,7 @@ namespace Corrupted
 
                         gamePlay.Enemies.Add(new Enemy(gamePlay.EnemiesTypes[enemy.enemyType], enemy.location, target, gamePlay, aiState, enemy.dropType));
                         gamePlay.Enemies.Last().currentAnimation.Rotation = enemy.rotation;
-                        if (enemy.setting == StaticEnemyData.Setting.PATROL)
+                        if (enemy.setting == StaticEnemyData.Setting.Patrol)
                         {
                             gamePlay.Enemies.Last().PatrolPath = enemy.PatrolPath;
                         }
@@ -308,7 +308,7 @@ namespace Corrupted
                 EventData.GameEvent tempData = eventData.gameEvents[currentEvent];
                 // GameEvent is copied out, changed and written back. This suggests a value type,
                 // where changing the list element in place would not stick.
-                tempData.keyEvent = EventData.KeyEvent.TRIGGER;
+                tempData.keyEvent = EventData.KeyEvent.Location;
                 tempData.location = new Rectangle();
                 eventData.gameEvents[currentEvent] = tempData;
                 gamePlay.camera.isMoving = false;
@@ -341,7 +341,7 @@ namespace Corrupted
                     {
                         gamePlay.droppedCash.Add(new Cash(gamePlay, (CashObjectData)tempObjData));
                     }
-                    if (tempObjData.objectType == ObjectData.ObjectType.POWERUP)
+                    if (tempObjData.objectType == ObjectData.ObjectType.Powerup)
                     {
                         gamePlay.droppedPowerUps.Add(new Powerup(gamePlay, (PowerupObjectData)tempObjData));
                     }
@@ -354,14 +354,14 @@ namespace Corrupted
                         int y = (int)(tempObjData.location.Y / GamePlay.objGridSize);
                         gamePlay.DestructObjs[x, y].Add(new DestructObj(gamePlay, (DestructObjectData)tempObjData));
                     }
-                    if (tempObjData.objectType == ObjectData.ObjectType.SCENERY)
+                    if (tempObjData.objectType == ObjectData.ObjectType.Scenary)
                     {
                         int x = (int)(tempObjData.location.X / GamePlay.objGridSize);
                         int y = (int)(tempObjData.location.Y / GamePlay.objGridSize);
                         gamePlay.SceneryObjs[x, y].Add(new Scenery(gamePlay, (DynamicObjectData)tempObjData));
                     }
 
-                    if (tempObjData.objectType == ObjectData.ObjectType.EVENTOBJECT)
+                    if (tempObjData.objectType == ObjectData.ObjectType.Event)
                     {
                         gamePlay.EventObjects.Add(new EventObject(gamePlay, (DynamicObjectData)tempObjData));
                     }
@@ -378,7 +378,7 @@ namespace Corrupted
         public void update(float elapsed)
         {
             //Arena Timer update.
-            if (gamePlay.levelData.levelMode == LevelData.LevelMode.TIMESCORE)
+            if (gamePlay.levelData.levelMode == LevelData.LevelMode.StopWaves)
             {
                 // On time-score levels, ArenaTimer counts total elapsed time. It is never reset in
                 // this class.
@@ -413,7 +413,7 @@ namespace Corrupted
                 handTimer -= elapsed;
                 if (handTimer < 0)
                 {
-                    if (eventData.gameEvents[currentEvent].keyEvent != EventData.KeyEvent.TRIGGER) // Added To Keep The Hand Up For Triggers.
+                    if (eventData.gameEvents[currentEvent].keyEvent != EventData.KeyEvent.Location) // Added To Keep The Hand Up For Triggers.
                     {
                         handTimer = 4.5f;
                         showHand = false;
@@ -430,7 +430,7 @@ namespace Corrupted
 
             switch (eventData.gameEvents[currentEvent].keyEvent)
             {
-                case EventData.KeyEvent.CLEARAREAENEMIES:
+                case EventData.KeyEvent.EnemySpawns:
                     // The event needs both conditions: every spawner is finished and no enemies
                     // are left. Pointers show once fewer than 6 enemies remain and no spawners are
                     // left.
@@ -446,7 +446,7 @@ namespace Corrupted
                     }
                     break;
 
-                case EventData.KeyEvent.CLEARENEMIES:
+                case EventData.KeyEvent.StaticEnemys:
                     if (gamePlay.Enemies.Count == 0)
                     {
                         nextEvent();
@@ -456,7 +456,7 @@ namespace Corrupted
                         showEnemyPointers = true;
                     }
                     break;
-                case EventData.KeyEvent.CLEARDESTRUCTOBJECTS:
+                case EventData.KeyEvent.PlayerObject:
                     // Totals the HP of every portal still alive. The event is cleared when that
                     // total reaches 0. An empty grid also counts as cleared.
                     int count = 0;
@@ -473,7 +473,7 @@ namespace Corrupted
 
                             for (int k = 0; k < tempCount; k++)
                             {
-                                if (gamePlay.DestructObjs[x, y][k].objectData.objectType == ObjectData.ObjectType.PORTAL)
+                                if (gamePlay.DestructObjs[x, y][k].objectData.objectType == ObjectData.ObjectType.PlayerDestruct)
                                 {
                                     if (gamePlay.DestructObjs[x, y][k].HP > 0)
                                     {
@@ -497,7 +497,7 @@ namespace Corrupted
                     }
                     break;
 
-                case EventData.KeyEvent.TRIGGER:
+                case EventData.KeyEvent.Location:
                     // Every active player must be fully inside the trigger rectangle. With no
                     // players the check passes at once.
                     bool inRect = true;
@@ -515,7 +515,7 @@ namespace Corrupted
                         break;
                     }
                     break;
-                case EventData.KeyEvent.TIMEEVENT:
+                case EventData.KeyEvent.Time:
                     eventTimer -= elapsed;
                     if (eventTimer <= 0)
                     {
@@ -523,7 +523,7 @@ namespace Corrupted
                         break;
                     }
                     break;
-                case EventData.KeyEvent.FAILEVENT:
+                case EventData.KeyEvent.StopRush:
                     // The level fails once enough enemies reach the goal. On time-score levels the
                     // enemies left on the field are ignored, and only the spawners must be
                     // finished.
@@ -532,14 +532,14 @@ namespace Corrupted
                         gamePlay.levelState = GamePlay.LevelState.Failed;
                         break;
                     }
-                    if ((gamePlay.Enemies.Count == 0 || gamePlay.levelData.levelMode == LevelData.LevelMode.TIMESCORE) && enemySpawner.Count == 0)
+                    if ((gamePlay.Enemies.Count == 0 || gamePlay.levelData.levelMode == LevelData.LevelMode.StopWaves) && enemySpawner.Count == 0)
                     {
                         nextEvent();
                         break;
                     }
 
                     break;
-                case EventData.KeyEvent.PLAYSONG:
+                case EventData.KeyEvent.Boss:
                     if (gamePlay.bosses.Count == 0 && gamePlay.Enemies.Count == 0)
                     {
                         nextEvent();
@@ -550,7 +550,7 @@ namespace Corrupted
                     }
                     break;
 
-                case EventData.KeyEvent.PLAYCUTSCENE:
+                case EventData.KeyEvent.Cutscene:
                     //WAIT FOR 'BACK' BUTTON PRESSED TO SKIP
                     if (gamePlay.game1.inputOne[0].wasButtonPressed(Buttons.Back) ||
                         gamePlay.game1.inputOne[1].wasButtonPressed(Buttons.Back) ||
@@ -577,7 +577,7 @@ namespace Corrupted
                         // The last cutscene in a chain hands control back to the players and
                         // unloads its content. A cutscene followed by another one keeps its
                         // content loaded. Either way, visible actors join the enemies.
-                        if ((currentEvent + 1 < eventData.gameEvents.Count) && (eventData.gameEvents[currentEvent + 1].keyEvent != EventData.KeyEvent.PLAYCUTSCENE))
+                        if ((currentEvent + 1 < eventData.gameEvents.Count) && (eventData.gameEvents[currentEvent + 1].keyEvent != EventData.KeyEvent.Cutscene))
                         {
                             gamePlay.camera.cameraMode = Camera.CameraMode.ViewPlayers;
                             gamePlay.levelState = GamePlay.LevelState.Playing;
@@ -624,12 +624,12 @@ namespace Corrupted
 
                     break;
 
-                case EventData.KeyEvent.TIMETRIGGER:
+                case EventData.KeyEvent.TimeFail:
                     // The sub-goal is checked before the countdown. If both happen in the same
                     // frame, the goal wins, and the countdown then runs on the new event's timer.
                     switch (eventData.gameEvents[currentEvent].timeFail)
                     {
-                        case EventData.TimeFail.AreaEnemyDefeat:
+                        case EventData.TimeFail.StaticEnemys:
                             if (gamePlay.Enemies.Count < 5)
                             {
                                 showEnemyPointers = true;
@@ -640,7 +640,7 @@ namespace Corrupted
                                 nextEvent();
                             }
                             break;
-                        case EventData.TimeFail.ReachLocation:
+                        case EventData.TimeFail.Location:
 
                             // Unlike TRIGGER, one player touching the location is enough. The
                             // break only leaves the for loop.
@@ -654,7 +654,7 @@ namespace Corrupted
                             }
                             break;
 
-                        case EventData.TimeFail.ClearObjects:
+                        case EventData.TimeFail.PlayerObject:
                             count = 0;
                             int countObjs = 0;
                             DestObjsGridWidth = gamePlay.DestructObjs.GetLength(0);
@@ -667,7 +667,7 @@ namespace Corrupted
                                     int tempCount = gamePlay.DestructObjs[x, y].Count;
                                     for (int k = 0; k < tempCount; k++)
                                     {
-                                        if (gamePlay.DestructObjs[x, y][k].objectData.objectType == ObjectData.ObjectType.PORTAL)
+                                        if (gamePlay.DestructObjs[x, y][k].objectData.objectType == ObjectData.ObjectType.PlayerDestruct)
                                         {
                                             // Unlike CLEARDESTRUCTOBJECTS, HP is added without a
                                             // check for values above zero, so a negative HP can
@@ -703,7 +703,7 @@ namespace Corrupted
                     break;
 
                 // A one-frame event: it fills every player's corruption, then moves on at once.
-                case EventData.KeyEvent.RESTORECORRUPTION:
+                case EventData.KeyEvent.FillCorruption:
                     for (int n = 0; n < gamePlay.ActivePlayers.Count; n++)
                     {
                         gamePlay.ActivePlayers[n].Corruption = gamePlay.ActivePlayers[n].CorruptionMax;
@@ -713,7 +713,7 @@ namespace Corrupted
                     break;
                 // A one-frame event: it fills every player's super-attack counter, then moves on
                 // at once.
-                case EventData.KeyEvent.KEEPENERGYFULL:
+                case EventData.KeyEvent.FillSuper:
 
                     for (int n = 0; n < gamePlay.ActivePlayers.Count; n++)
                     {
@@ -735,7 +735,7 @@ namespace Corrupted
         private void nextEvent()
         {
 
-            if (showHand && eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.TRIGGER)
+            if (showHand && eventData.gameEvents[currentEvent].keyEvent == EventData.KeyEvent.Location)
                 {
                     showHand = false;
                     handTimer = 4.5f;
@@ -784,7 +784,7 @@ namespace Corrupted
             {
                 //if arena level keep looping events.
 
-                if (gamePlay.levelData.levelMode == LevelData.LevelMode.SCORENUMBER)
+                if (gamePlay.levelData.levelMode == LevelData.LevelMode.Story)
                 {
 
                     // Score-number levels end here. Each dropped coin still in the camera view
@@ -813,10 +813,10 @@ namespace Corrupted
 
                     for (int n = 0; n < gamePlay.ActivePlayers.Count; n++)
                     {
-                        gamePlay.droppedPowerUps.Add(new Powerup(gamePlay, PowerupObjectData.PowerupType.HEALTH, new Vector2(1900 + (100 * n), 2200)));
+                        gamePlay.droppedPowerUps.Add(new Powerup(gamePlay, PowerupObjectData.PowerupType.Health, new Vector2(1900 + (100 * n), 2200)));
                     }
                 }
-                else if (gamePlay.levelData.levelMode == LevelData.LevelMode.TIMESCORE)
+                else if (gamePlay.levelData.levelMode == LevelData.LevelMode.StopWaves)
                 {
                     currentEvent = 1;
                     upgradeEnemySpeed();
@@ -833,7 +833,7 @@ namespace Corrupted
             showPDPointers = false;
             showLocPointer = false;
 
-            if (currentEventType == EventData.KeyEvent.TRIGGER)
+            if (currentEventType == EventData.KeyEvent.Location)
             {
                 gamePlay.camera.isMoving = true;
             }
@@ -843,7 +843,7 @@ namespace Corrupted
 
             if (showHand)
             {
-                if (currentEventType == EventData.KeyEvent.TRIGGER)
+                if (currentEventType == EventData.KeyEvent.Location)
                 {
                     // Hides the hand at once if the players are already standing in the new
                     // trigger area.

@@ -35,7 +35,7 @@ namespace Corrupted
                 }
                 return;
             }
-            if (((EventObjectData)objectData).removeEnemies == EventObjectData.RemoveEnemies.Ghostify)
+            if (((EventObjectData)objectData).removeEnemies == EventObjectData.RemoveEnemies.Vanish)
             {
                 for (int i = gamePlay.Enemies.Count - 1; i >= 0; i--)
                 {

@@ -26,7 +26,7 @@ namespace Corrupted
             Mode = M;
             // Story mode uses the fail image, every other mode uses the arena results image, so
             // stopWaves shares the arena artwork.
-            if(Mode == MyDataTypes.LevelData.LevelMode.story) failImage = g1.Content.Load<Texture2D>("Screens\\Results\\PostLevelFail");
+            if(Mode == MyDataTypes.LevelData.LevelMode.Story) failImage = g1.Content.Load<Texture2D>("Screens\\Results\\PostLevelFail");
             else failImage = g1.Content.Load<Texture2D>("Screens\\Results\\PostLevelArenaResults");
             font2 = game1.Content.Load<SpriteFont>("fonts\\Kootenay24");
             Round = R;
@@ -64,7 +64,7 @@ namespace Corrupted
         {
             if (game1.inputAll.wasButtonPressed(Buttons.B))
             {
-                if (Mode == MyDataTypes.LevelData.LevelMode.story)
+                if (Mode == MyDataTypes.LevelData.LevelMode.Story)
                 {
                     game1.RemoveAllStates();
                     game1.AddState(new SelectLevel(game1));
@@ -80,7 +80,7 @@ namespace Corrupted
         void RetryLevel()
         {
             // Retry only exists in story mode; in other modes Start does nothing.
-            if (Mode == MyDataTypes.LevelData.LevelMode.story)
+            if (Mode == MyDataTypes.LevelData.LevelMode.Story)
             {
                 try
                 {
@@ -109,17 +109,17 @@ namespace Corrupted
 
             // The story image is drawn from its source row 25 down, so its top 25 pixels are cut
             // off; the arena image is drawn whole at a fixed offset instead.
-            if (Mode == MyDataTypes.LevelData.LevelMode.story) spriteBatch.Draw(failImage, Vector2.Zero, new Rectangle(0, 25, failImage.Width, failImage.Height), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.5f);
+            if (Mode == MyDataTypes.LevelData.LevelMode.Story) spriteBatch.Draw(failImage, Vector2.Zero, new Rectangle(0, 25, failImage.Width, failImage.Height), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.5f);
             else spriteBatch.Draw(failImage, new Vector2(250, 80), null, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.5f);
 
-            if (Mode == MyDataTypes.LevelData.LevelMode.arena)
+            if (Mode == MyDataTypes.LevelData.LevelMode.Survive)
             {
                 // Each line is drawn twice: black shifted by two pixels as a shadow, then white on
                 // top.
                 spriteBatch.DrawString(font2, "Round " + Round.ToString() + " Wave " + Wave.ToString(), new Vector2(497, 182), Color.Black, 0f, Vector2.Zero, 1.3f, SpriteEffects.None, 0f);
                 spriteBatch.DrawString(font2, "Round " + Round.ToString() + " Wave " + Wave.ToString(), new Vector2(495, 180), Color.White, 0f, Vector2.Zero, 1.3f, SpriteEffects.None, 0f);
             }
-            else if (Mode == MyDataTypes.LevelData.LevelMode.stopWaves)
+            else if (Mode == MyDataTypes.LevelData.LevelMode.StopWaves)
             {
                 spriteBatch.DrawString(font2, "Time: " + time, new Vector2(497, 182), Color.Black, 0f, Vector2.Zero, 1.3f, SpriteEffects.None, 0f);
                 spriteBatch.DrawString(font2, "Time: " + time, new Vector2(495, 180), Color.White, 0f, Vector2.Zero, 1.3f, SpriteEffects.None, 0f);
@@ -132,7 +132,7 @@ namespace Corrupted
 
         protected override void DrawOptions(SpriteBatch spriteBatch)
         {
-            if (Mode == MyDataTypes.LevelData.LevelMode.story)
+            if (Mode == MyDataTypes.LevelData.LevelMode.Story)
             {
                 drawButtons.DrawInStringShadow("Press ", " to Retry Level", font, new Color(255, 255, 0), drawButtons.Start_small,
                     spriteBatch, new Vector2(640, 220), 1.5f, 1f);

@@ -199,7 +199,7 @@ namespace Corrupted
         /// </summary>
         protected override void LoadContent()
         {
-            GraphicsDevice.SamplerStates[0].MagFilter = TextureFilter.Point;
+            GraphicsDevice.SamplerStates[0] = SamplerState.PointClamp;
             // Create a new SpriteBatch, which can be used to draw textures.
             spriteBatch = new SpriteBatch(GraphicsDevice);
         }

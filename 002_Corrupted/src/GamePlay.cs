@@ -386,7 +386,7 @@ namespace Corrupted
                 // The coin particles fly to the gold counter of the player's own HUD. Each effect
                 // calls playGoldSound when its particles arrive.
                 TargetLoc[i] = playerHUD[PlayerIndex[i]].GoldLocation;
-                goldPartEffect[i] = new particleEffects(this, new AnimatedTexture(new Vector2(7.5f, 5.5f), 0, 1f, 0), tempCoinTex, 1, 1, TargetLoc[PlayerIndex[i]], playGoldSound);
+                goldPartEffect[i] = new particleEffects(this, new AnimatedTexture(new Vector2(7.5f, 5.5f), 0, 1f, 0), tempCoinTex, 1, 1, TargetLoc[i], playGoldSound);
                 GoldPickededUp[i] = new List<int>();
                 GoldPickedUpLoc[i] = new List<Vector2>();
             }
@@ -800,7 +800,7 @@ namespace Corrupted
                         // During normal play the world freezes while the camera is moving or not
                         // static. Players, enemies, events and the HUD all wait for a camera pan
                         // to finish.
-                        if (camera.cameraMode == Camera.CameraModes.Static && !camera.isMoving)
+                        if (camera.cameraMode == Camera.CameraMode.ViewPlayers && !camera.isMoving)
                         {
                             UpdateObjects();
                             UpdatePlayers(elapsed);
@@ -851,14 +851,14 @@ namespace Corrupted
                         game1.Content.Unload();
 
                         game1.RemoveAllStates();
-                        if (levelData.levelMode == LevelData.LevelMode.Purge)
+                        if (levelData.levelMode == LevelData.LevelMode.Story)
                         {
-                            game1.AddState(new FailLevel(game1, LevelData.LevelMode.Purge, 0, 0, 0));
+                            game1.AddState(new FailLevel(game1, LevelData.LevelMode.Story, 0, 0, 0));
                         }
-                        else if (levelData.levelMode == LevelData.LevelMode.Arena)
+                        else if (levelData.levelMode == LevelData.LevelMode.Survive)
                         {
                             UpdateArenaScores();
-                            game1.AddState(new FailLevel(game1, LevelData.LevelMode.Arena, eventHandler.ArenaRoundNumber, eventHandler.currentEvent, 0));
+                            game1.AddState(new FailLevel(game1, LevelData.LevelMode.Survive, eventHandler.ArenaRoundNumber, eventHandler.currentEvent, 0));
                         }
                         else if (levelData.levelMode == LevelData.LevelMode.StopWaves)
                         {
@@ -878,7 +878,7 @@ namespace Corrupted
                         #region OnSuccessRoutines
 
                         //only called when game completion conditions are met
-                        if (eventHandler.currentEventType == EventData.KeyEvent.CutScene)
+                        if (eventHandler.currentEventType == EventData.KeyEvent.Cutscene)
                         {
                             succesTimer = succesTimer - elapsed;
                         }
@@ -1273,7 +1273,7 @@ namespace Corrupted
                 // The world batch is scaled by the camera zoom, and every position is converted to
                 // view coordinates by subtracting camera.offset. The call order here does not
                 // decide overlap; the layer depths do.
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.BackToFront, SaveStateMode.None, Matrix.CreateScale(camera.zoom));
+                spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend, null, null, null, null, Matrix.CreateScale(camera.zoom));
                 drawTiles(spriteBatch);
                 drawCash(spriteBatch);
                 arrows.Draw(spriteBatch);
@@ -1292,7 +1292,7 @@ namespace Corrupted
                  
                 // Cutscene-only objects draw inside the world batch, so they sort by depth with
                 // the scene. Disposed textures are skipped.
-                if (eventHandler.currentEventType == EventData.KeyEvent.CutScene)
+                if (eventHandler.currentEventType == EventData.KeyEvent.Cutscene)
                 {
                     for (int i = 0; i < csObjects.Count; i++)
                     {
@@ -1540,7 +1540,7 @@ namespace Corrupted
                             spriteBatch.Draw(iceBlock, drawPos, null, new Color(255, 255, 255, 155), player.currentAnimation.Rotation, new Vector2(iceBlock.Width, iceBlock.Height) * .5f, 1, SpriteEffects.None, (float)(0.65f));
                         }
 
-                        if (player.playerPower != Arrow.AType.None)
+                        if (player.playerPower != Arrow.AType.Normal)
                         {
                             switch (player.playerPower)
                             {
@@ -1837,7 +1837,7 @@ namespace Corrupted
             }
 
             // Actors are drawn only during cutscenes, and they have no ice or frozen state.
-            if (eventHandler.currentEventType == EventData.KeyEvent.CutScene)
+            if (eventHandler.currentEventType == EventData.KeyEvent.Cutscene)
             {
                 int actorCount = Actors.Count;
                 for (int i = 0; i < actorCount; i++)
@@ -1891,11 +1891,11 @@ namespace Corrupted
                             // drawPos is reused. After this branch it holds the swirl point, not
                             // the boss.
                             Vector2.Subtract(ref boss.swirlLocation, ref camera.offset, out drawPos);
-                            boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, boss.SwirlAlpha));
+                            boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, (int)boss.SwirlAlpha));
                         }
                         else
                         {
-                            boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, boss.SwirlAlpha));
+                            boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, (int)boss.SwirlAlpha));
                         }
                     }
                     else if (boss.swirlAtLoc)
@@ -1905,13 +1905,13 @@ namespace Corrupted
                         {
                             Vector2.Subtract(ref boss.swirlLocation, ref camera.offset, out drawPos);
                         }
-                        spriteBatch.Draw(Boss.BossSwirl, drawPos, null, new Color(255, 255, 255, boss.SwirlAlpha), boss.BossSwirlRotation, Boss.BossSwirlOrigin, 1, SpriteEffects.None, 0f);
-                        boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, boss.SwirlAlpha));
+                        spriteBatch.Draw(Boss.BossSwirl, drawPos, null, new Color(255, 255, 255, (int)boss.SwirlAlpha), boss.BossSwirlRotation, Boss.BossSwirlOrigin, 1, SpriteEffects.None, 0f);
+                        boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, (int)boss.SwirlAlpha));
                     }
                     else
                     {
-                        spriteBatch.Draw(Boss.BossSwirl, drawPos, null, new Color(255, 255, 255, boss.SwirlAlpha), boss.BossSwirlRotation, Boss.BossSwirlOrigin, 1, SpriteEffects.None, 0f);
-                        boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, boss.SwirlAlpha));
+                        spriteBatch.Draw(Boss.BossSwirl, drawPos, null, new Color(255, 255, 255, (int)boss.SwirlAlpha), boss.BossSwirlRotation, Boss.BossSwirlOrigin, 1, SpriteEffects.None, 0f);
+                        boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, (int)boss.SwirlAlpha));
                     }
                 }
 
@@ -1921,12 +1921,12 @@ namespace Corrupted
                     {
                         // The second swirl is always drawn at its own location.
                         Vector2.Subtract(ref boss.swirlLocation2, ref camera.offset, out drawPos);
-                        boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, boss.SwirlAlpha2));
+                        boss.BossStars.DrawFrame(spriteBatch, drawPos, new Color(255, 255, 255, (int)boss.SwirlAlpha2));
                     }
                     else
                     {
                         Vector2.Subtract(ref boss.swirlLocation2, ref camera.offset, out drawPos);
-                        spriteBatch.Draw(Boss.BossSwirl, drawPos, null, new Color(255, 255, 255, boss.SwirlAlpha2), boss.BossSwirlRotation, Boss.BossSwirlOrigin, 1, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(Boss.BossSwirl, drawPos, null, new Color(255, 255, 255, (int)boss.SwirlAlpha2), boss.BossSwirlRotation, Boss.BossSwirlOrigin, 1, SpriteEffects.None, 0f);
                     }
                 }
             }
@@ -1935,9 +1935,9 @@ namespace Corrupted
         private void drawInterface(SpriteBatch spriteBatch)
         {
 
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             eventHandler.Draw(spriteBatch);
-            if (eventHandler.currentEventType == EventData.KeyEvent.CutScene)
+            if (eventHandler.currentEventType == EventData.KeyEvent.Cutscene)
             {
                 eventHandler.cutScene.draw(spriteBatch);
             }

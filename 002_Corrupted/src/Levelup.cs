@@ -53,6 +53,9 @@ namespace Corrupted
         protected SoundEffect SFXmove;
         private enum ShowArrows { None = 0, Left = 1, Both = 2, Right = 3 };
         private enum Tabs { Might = 0, Ranged = 1, Enchancement = 2, BuyItems = 3 };
+        private enum MightTabSelections { Damage, Defense, Combo, attackRange };
+        private enum RangedTabSelections { Damage, MoveSpeed, AttackMovement, Arrows };
+        private enum enhancementTabSelections { Fire, Ice, Leadership };
         private ShowArrows[] showArrows = new ShowArrows[4];
         private Texture2D upperOverLay;
         private Texture2D lowerOverLay;

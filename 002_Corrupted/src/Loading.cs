@@ -5,7 +5,6 @@ using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using GameStateManagement;
 using System.Collections.Generic;
 
 namespace Corrupted
@@ -220,7 +219,9 @@ namespace Corrupted
         void BackgroundWorkerThread()
         {
             // SetProcessorAffinity is available only on the Xbox 360 XNA build.
+#if XBOX
             Thread.CurrentThread.SetProcessorAffinity(processorAffinity);
+#endif
 
             this.action.Invoke(sender, null);
             doneLoad = true;
@@ -247,12 +248,10 @@ namespace Corrupted
                     remaining * TimeSpan.TicksPerSecond /
                     Stopwatch.Frequency);
 
-            // We return a new GameTime with totalRealTime set to be
+            // We return a new GameTime with totalGameTime set to be
             // the difference between now and the original 
             // loadStartTime
             return new GameTime(
-                loadStartTime.TotalRealTime + remainingTime,
-                remainingTime,
                 loadStartTime.TotalGameTime + remainingTime,
                 remainingTime);
         }

@@ -19,6 +19,8 @@ namespace Corrupted
     {
      
         protected GamePlay gamePlay;
+        // Level 0 tutorial events after which PlayerUnit unlocks each move.
+        private enum FirstEvents { AttackBeyondMelee = 11, SuperAttack = 8, Corruption = 18 };
         /// <summary>
         /// These textures and the font are static, so every panel shares them and each new panel
         /// reassigns them from ComContent.
@@ -420,7 +422,7 @@ namespace Corrupted
             if (playerIndex == 1 || playerIndex == 3)
             {
                 // Potions and gold are hidden in Versus mode.
-                if (gamePlay.levelMode != LevelData.LevelMode.Versus)
+                if (gamePlay.levelMode != LevelData.LevelMode.PVP)
                 {
               
 
@@ -486,7 +488,7 @@ namespace Corrupted
             }
             else
             {
-                if (gamePlay.levelMode != LevelData.LevelMode.Versus)
+                if (gamePlay.levelMode != LevelData.LevelMode.PVP)
                 {
                 for (int i = 0; i < Player.HealthPotions; i++)
                 {
@@ -548,7 +550,7 @@ namespace Corrupted
             // s blink cycle and white otherwise. This makes it flash.
             if (healthPercent <= healthWarningPercent && healthWarningTimerBar >= 0.4f)
             {
-                spriteBatch.Draw(HealthBar, healthBarLocation, Color.TransparentWhite);
+                spriteBatch.Draw(HealthBar, healthBarLocation, Color.Transparent);
             }
             else if (healthPercent <= healthWarningPercent && healthWarningTimerBar < 0.4f)
             {

@@ -1505,7 +1505,7 @@ namespace Corrupted
             bowAttack.TimePerFrame  *= (100-playerData.Ranged_Dodge)/100.0f;
             DOTTimer = 1; //reset DOT
             // Health potions are only carried into Normal-mode levels.
-            if (gamePlay.levelData.levelMode != MyDataTypes.LevelData.LevelMode.Normal)
+            if (gamePlay.levelData.levelMode != MyDataTypes.LevelData.LevelMode.Story)
             {
                 HealthPotions = 0;
             }
@@ -1736,7 +1736,7 @@ namespace Corrupted
                 AIState == AIStates.PlayerControlled)
             {
                 // Stick movement is only applied while the camera is free and not mid-move.
-                if (gamePlay.camera.cameraMode == Camera.CameraMode.FreeCamera &&
+                if (gamePlay.camera.cameraMode == Camera.CameraMode.ViewPlayers &&
                     gamePlay.camera.isMoving == false)
                 {
                     moveUnit(gamePlay,
@@ -1745,7 +1745,7 @@ namespace Corrupted
                 }
             }
             #region stays infront of the other units
-            else if (gamePlay.camera.cameraMode == Camera.CameraMode.FreeCamera ||
+            else if (gamePlay.camera.cameraMode == Camera.CameraMode.ViewPlayers ||
                 AIState != AIStates.PlayerControlled)
             {
                 // When not under player control, for example while on fire, the unit walks its own
@@ -1845,7 +1845,7 @@ namespace Corrupted
             // every hurt living player within the leadership radius, this player included.
             if (gamePlay.game1.inputOne[(int)playerIndex].wasButtonPressed(Buttons.A))
                 if (HealthPotions > 0 && unitState != UnitState.Dead &&
-                    gamePlay.levelMode != MyDataTypes.LevelData.LevelMode.Survival)
+                    gamePlay.levelMode != MyDataTypes.LevelData.LevelMode.PVP)
                 {
                     bool someoneUsedIt = false;
                     if (playerData.Enchantment_Leadership > 0)
@@ -1944,7 +1944,7 @@ namespace Corrupted
                         gamePlay.ActivePlayers.Remove(this);
 
 
-                        if (gamePlay.ActivePlayers.Count == 0 && gamePlay.levelMode != MyDataTypes.LevelData.LevelMode.Survival)
+                        if (gamePlay.ActivePlayers.Count == 0 && gamePlay.levelMode != MyDataTypes.LevelData.LevelMode.PVP)
                         {
                             gamePlay.levelState = GamePlay.LevelState.Failed;
                         }
@@ -2144,7 +2144,7 @@ namespace Corrupted
                 return;
             }
             // Sharing is turned off in Survival.
-            if (gamePlay.levelMode != MyDataTypes.LevelData.LevelMode.Survival)
+            if (gamePlay.levelMode != MyDataTypes.LevelData.LevelMode.PVP)
             {
                 for (int i = 0; i < gamePlay.ActivePlayers.Count; i++)
                 {
@@ -2834,8 +2834,8 @@ namespace Corrupted
                             if (hitObjects.Contains(gamePlay.DestructObjs[x, y][z]) == false
                                && attackedArea.Intersects(gamePlay.DestructObjs[x, y][z].collisionRect))
                             {
-                                if (gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.Destructable ||
-                                    gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.Door)
+                                if (gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.Destruct ||
+                                    gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.PlayerDestruct)
                                 {
                                     damage = (int)((comboDamage[comboStage]) + (playerData.Might_Damage_Effect));
                                     GamePad.SetVibration(playerIndex, .3f, .3f);
@@ -2856,7 +2856,7 @@ namespace Corrupted
             
             // Players only hit each other in Survival, and the elemental bonus is not applied
             // there.
-            if (gamePlay.levelMode == MyDataTypes.LevelData.LevelMode.Survival)
+            if (gamePlay.levelMode == MyDataTypes.LevelData.LevelMode.PVP)
             {
                 for (int i = 0; i < gamePlay.ActivePlayers.Count; i++)
                 {
@@ -3034,8 +3034,8 @@ namespace Corrupted
 
                                 if ((gamePlay.DestructObjs[x, y][z].CollisionCenter - collisionCenter).Length() <= radius)
                                 {
-                                    if (gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.Destructable ||
-                                        gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.Door)
+                                    if (gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.Destruct ||
+                                        gamePlay.DestructObjs[x, y][z].objectData.objectType == MyDataTypes.ObjectData.ObjectType.PlayerDestruct)
                                     {
                                         GamePad.SetVibration(playerIndex, .3f, .3f);
                                         Vector2 direction = gamePlay.DestructObjs[x, y][z].CollisionCenter - collisionCenter;
@@ -3055,7 +3055,7 @@ namespace Corrupted
                     }
                 }
             
-            if (gamePlay.levelMode == MyDataTypes.LevelData.LevelMode.Survival)
+            if (gamePlay.levelMode == MyDataTypes.LevelData.LevelMode.PVP)
             {
                 for (int i = 0; i < gamePlay.ActivePlayers.Count; i++)
                 {

@@ -21,7 +21,7 @@ namespace Corrupted
 
             switch (objectData.powerupType)
             {
-                case PowerupObjectData.PowerupType.HEALTH:
+                case PowerupObjectData.PowerupType.Health:
 
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, GamePlay.LayerDynObjBack);
                     animation.Load(GamePlay.healthGemTex, 4, 3.5f);
@@ -34,14 +34,14 @@ namespace Corrupted
                     collisionRect.Inflate(-4,-4);
 
                     break;
-                case PowerupObjectData.PowerupType.FIRE:
+                case PowerupObjectData.PowerupType.Fire:
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
                     collisionRect = new Rectangle((int)location.X, (int)location.Y, animation.getFrameWidth(),
                      GamePlay.fireGemTex.Height);
                     animation.Load(GamePlay.fireGemTex, 4, 3.5f);
 
                     break;
-                case PowerupObjectData.PowerupType.ICE:
+                case PowerupObjectData.PowerupType.Ice:
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
                     collisionRect = new Rectangle((int)location.X, (int)location.Y, animation.getFrameWidth(),
                        GamePlay.iceGemTex.Height);
@@ -60,7 +60,7 @@ namespace Corrupted
 
             switch (powerupType)
             {
-                case PowerupObjectData.PowerupType.HEALTH:
+                case PowerupObjectData.PowerupType.Health:
 
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
                     animation.Load(GamePlay.healthGemTex, 4, 3.5f);
@@ -68,14 +68,14 @@ namespace Corrupted
                         GamePlay.healthGemTex.Height/4);
 
                     break;
-                case PowerupObjectData.PowerupType.FIRE:
+                case PowerupObjectData.PowerupType.Fire:
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
                     animation.Load(GamePlay.fireGemTex, 4, 3.5f);
                     collisionRect = new Rectangle((int)loc.X, (int)loc.Y, animation.getFrameWidth(),
                         GamePlay.fireGemTex.Height);
 
                     break;
-                case PowerupObjectData.PowerupType.ICE:
+                case PowerupObjectData.PowerupType.Ice:
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
                     animation.Load(GamePlay.iceGemTex, 5, 3.5f);
                     collisionRect = new Rectangle((int)loc.X, (int)loc.Y, animation.getFrameWidth(),
@@ -97,12 +97,12 @@ namespace Corrupted
 
             switch (powerupType)
             {
-                case PowerupObjectData.PowerupType.FIRE:
+                case PowerupObjectData.PowerupType.Fire:
                     // Next(1, 19) returns 1 to 18, so particles appear within an 18-pixel square
                     // below and right of the gem's location.
                     gamePlay.firePartEffect.addParticle(new Vector2(location.X + gamePlay.random.Next(1, 19), location.Y + gamePlay.random.Next(1, 19)), 1, 2f, .4f, .84f, 155);
                     break;
-                case PowerupObjectData.PowerupType.ICE:
+                case PowerupObjectData.PowerupType.Ice:
                     gamePlay.icePartEffect.addParticle(new Vector2(location.X + gamePlay.random.Next(1, 19), location.Y + gamePlay.random.Next(1, 19)), 1, 2f, .4f, .84f, 155);
                     break;
             }

@@ -632,8 +632,8 @@ namespace Corrupted
                             {
                                 // Each caption is drawn twice: first in black 2 px down and right
                                 // as a shadow, then in light grey on top.
-                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(370, itemHeightWithPadding + i * itemHeightWithPadding + 2) - new Vector2(0, 0), new Color(0, 0, 0, alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
-                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(368, itemHeightWithPadding + i * itemHeightWithPadding) - new Vector2(0, 0), new Color(220, 220, 220, alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
+                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(370, itemHeightWithPadding + i * itemHeightWithPadding + 2) - new Vector2(0, 0), new Color(0, 0, 0, (int)alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
+                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(368, itemHeightWithPadding + i * itemHeightWithPadding) - new Vector2(0, 0), new Color(220, 220, 220, (int)alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
                             }
                             DrawTicks(spriteBatch, new Vector2(677, 100 + greenBack.Height * i), playerStats.Might_Damage_Costs.Length, playerData[i][menus[i].selectedItem].Might_Damage);
                             DrawTicks(spriteBatch, new Vector2(677, 133 + greenBack.Height * i), playerStats.Might_Defense_Costs.Length, playerData[i][menus[i].selectedItem].Might_Defense);
@@ -666,42 +666,42 @@ namespace Corrupted
                             // arrow only when one lies below.
                             if (menus[i].selectedItem != 0 && !bool_CharSelected[i])
                             {
-                                spriteBatch.Draw(arrow, new Vector2(370, itemHeightWithPadding + i * itemHeightWithPadding - 40 + 2), null, new Color(0, 0, 0, alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.None, 0);
-                                spriteBatch.Draw(arrow, new Vector2(368, itemHeightWithPadding + i * itemHeightWithPadding - 40), null, new Color(255, 255, 255, alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.None, 0);
+                                spriteBatch.Draw(arrow, new Vector2(370, itemHeightWithPadding + i * itemHeightWithPadding - 40 + 2), null, new Color(0, 0, 0, (int)alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.None, 0);
+                                spriteBatch.Draw(arrow, new Vector2(368, itemHeightWithPadding + i * itemHeightWithPadding - 40), null, new Color(255, 255, 255, (int)alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.None, 0);
                             }
                             if (menus[i].menuItems[menus[i].selectedItem].Text != null)
                             {
-                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(370, itemHeightWithPadding +  i * itemHeightWithPadding + 2) - new Vector2(0,0), new Color(0, 0, 0, alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
-                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(368, itemHeightWithPadding +  i * itemHeightWithPadding) - new Vector2(0,0), new Color(220, 220, 220, alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
+                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(370, itemHeightWithPadding +  i * itemHeightWithPadding + 2) - new Vector2(0,0), new Color(0, 0, 0, (int)alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
+                                spriteBatch.DrawString(font, menus[i].menuItems[menus[i].selectedItem].Text, new Vector2(368, itemHeightWithPadding +  i * itemHeightWithPadding) - new Vector2(0,0), new Color(220, 220, 220, (int)alphaValue), 0, font.MeasureString(menus[i].menuItems[menus[i].selectedItem].Text) / 2, 1.3f, SpriteEffects.None, 1);
                             }
                             if (menus[i].selectedItem < menus[i].menuItems.Count - 1 & !bool_CharSelected[i])
                             {
-                                spriteBatch.Draw(arrow, new Vector2(370, itemHeightWithPadding + i * itemHeightWithPadding + 32), null, new Color(0, 0, 0, alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.FlipVertically, 0);
-                                spriteBatch.Draw(arrow, new Vector2(368, itemHeightWithPadding + i * itemHeightWithPadding + 30), new Rectangle(0, 0, arrow.Width, arrow.Height), new Color(255, 255, 255, alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.FlipVertically, 0);
+                                spriteBatch.Draw(arrow, new Vector2(370, itemHeightWithPadding + i * itemHeightWithPadding + 32), null, new Color(0, 0, 0, (int)alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.FlipVertically, 0);
+                                spriteBatch.Draw(arrow, new Vector2(368, itemHeightWithPadding + i * itemHeightWithPadding + 30), new Rectangle(0, 0, arrow.Width, arrow.Height), new Color(255, 255, 255, (int)alphaValue), 0f, new Vector2(arrow.Width, arrow.Height) / 2, 1, SpriteEffects.FlipVertically, 0);
                             }
 
                             // The summary panel only appears for items that map to a saved hero.
                             if (menus[i].selectedItem < playerData[i].Count)
                             {
-                                Color textColor = new Color(245, 245, 245, alphaValue);
+                                Color textColor = new Color(245, 245, 245, (int)alphaValue);
 
-                                    spriteBatch.Draw(CharDetail, new Vector2(0, 80 + i * greenBack.Height), new Color(255, 255, 255, alphaValue));
+                                    spriteBatch.Draw(CharDetail, new Vector2(0, 80 + i * greenBack.Height), new Color(255, 255, 255, (int)alphaValue));
 
                                     // Draw the bars.
                                     spriteBatch.Draw(barsTexture[i], new Rectangle(665, 100 + 1 + i * greenBack.Height,
-                                        (int)(((float)playerData[i][menus[i].selectedItem].Might_TotalPoints / (playerStats.Might_Effect_HP.Length))* barsTexture[i].Width), barsTexture[i].Height), new Color(255, 255, 255, alphaValue));
-                                    spriteBatch.Draw(barsTexture[i], new Rectangle(665, 149 + 1 + i * greenBack.Height, (int)(((float)playerData[i][menus[i].selectedItem].Ranged_TotalPoints / (playerStats.Ranged_Effect_SuperAttack.Length)) * barsTexture[i].Width), barsTexture[i].Height), new Color(255, 255, 255, alphaValue));
-                                    spriteBatch.Draw(barsTexture[i], new Rectangle(665, 196 + 1 + i * greenBack.Height, (int)(((float)playerData[i][menus[i].selectedItem].Enchancement_TotalPoints / (playerStats.Enchancement_TotalPoints_Effect_PowerupDuration.Length)) * barsTexture[i].Width), barsTexture[i].Height), new Color(255, 255, 255, alphaValue));
+                                        (int)(((float)playerData[i][menus[i].selectedItem].Might_TotalPoints / (playerStats.Might_Effect_HP.Length))* barsTexture[i].Width), barsTexture[i].Height), new Color(255, 255, 255, (int)alphaValue));
+                                    spriteBatch.Draw(barsTexture[i], new Rectangle(665, 149 + 1 + i * greenBack.Height, (int)(((float)playerData[i][menus[i].selectedItem].Ranged_TotalPoints / (playerStats.Ranged_Effect_SuperAttack.Length)) * barsTexture[i].Width), barsTexture[i].Height), new Color(255, 255, 255, (int)alphaValue));
+                                    spriteBatch.Draw(barsTexture[i], new Rectangle(665, 196 + 1 + i * greenBack.Height, (int)(((float)playerData[i][menus[i].selectedItem].Enchancement_TotalPoints / (playerStats.Enchancement_TotalPoints_Effect_PowerupDuration.Length)) * barsTexture[i].Width), barsTexture[i].Height), new Color(255, 255, 255, (int)alphaValue));
 
                                     int posX = 565;
                                     int posY = 117;
                                     int heightHeal = 60;
-                                    spriteBatch.DrawString(fontNumbers, playerData[i][menus[i].selectedItem].gold.ToString(), new Vector2(posX + 1, posY + i * greenBack.Height + 1), new Color(0, 0, 0, alphaValue), 0, Vector2.Zero, 1.18f, SpriteEffects.None, 1);
+                                    spriteBatch.DrawString(fontNumbers, playerData[i][menus[i].selectedItem].gold.ToString(), new Vector2(posX + 1, posY + i * greenBack.Height + 1), new Color(0, 0, 0, (int)alphaValue), 0, Vector2.Zero, 1.18f, SpriteEffects.None, 1);
                                     spriteBatch.DrawString(fontNumbers, playerData[i][menus[i].selectedItem].gold.ToString(), new Vector2(posX, posY + i * greenBack.Height), textColor, 0, Vector2.Zero, 1.18f, SpriteEffects.None, 1);
 
                                     // The potion line sits 55 px below the gold line.
                                     posY = posY + heightHeal - 5;
-                                    spriteBatch.DrawString(fontNumbers, playerData[i][menus[i].selectedItem].potionHealth.ToString() + "/" + playerData[i][menus[i].selectedItem].potionsMax.ToString(), new Vector2(posX + 1, posY + i * greenBack.Height + 1), new Color(0, 0, 0, alphaValue), 0, Vector2.Zero, 1.18f, SpriteEffects.None, 1);
+                                    spriteBatch.DrawString(fontNumbers, playerData[i][menus[i].selectedItem].potionHealth.ToString() + "/" + playerData[i][menus[i].selectedItem].potionsMax.ToString(), new Vector2(posX + 1, posY + i * greenBack.Height + 1), new Color(0, 0, 0, (int)alphaValue), 0, Vector2.Zero, 1.18f, SpriteEffects.None, 1);
                                     spriteBatch.DrawString(fontNumbers, playerData[i][menus[i].selectedItem].potionHealth.ToString() + "/" + playerData[i][menus[i].selectedItem].potionsMax.ToString(), new Vector2(posX, posY + i * greenBack.Height), textColor, 0, Vector2.Zero, 1.18f, SpriteEffects.None, 1);
                                     if (bool_CharSelected[i])
                                     {

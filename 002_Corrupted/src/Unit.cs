@@ -572,29 +572,29 @@ namespace Corrupted
             float rotation = currentAnimation.Rotation;
             switch (CSAnimation)
             {
-                case CutsceneData.Animations.idle:
+                case CutsceneData.Animations.Idle:
                     currentAnimation = idle;
                     // Idle returns early without a reset, so any earlier rotation on idle is kept.
                     return;
-                case CutsceneData.Animations.attack1:
+                case CutsceneData.Animations.Attack1:
                     currentAnimation = Attack1;
                     break;
-                case CutsceneData.Animations.attack2:
+                case CutsceneData.Animations.Attack2:
                     currentAnimation = Attack1;
                     break;
-                case CutsceneData.Animations.attack3:
+                case CutsceneData.Animations.Defend:
                     currentAnimation = defend;
                     // The defend clip is set to play once for the cutscene; AnimateActor switches
                     // this back off when the clip ends.
                     defend.isOneCycle = true;
                     break;
-                case CutsceneData.Animations.attacked:
+                case CutsceneData.Animations.TakeDamage:
                     currentAnimation = takingDamage;
                     break;
-                case CutsceneData.Animations.downed:
+                case CutsceneData.Animations.KnockDown:
                     currentAnimation = knockedDown;
                     break;
-                case CutsceneData.Animations.getup:
+                case CutsceneData.Animations.GetUp:
                     currentAnimation = getUp;
                     break;
             }
