@@ -594,7 +594,7 @@ namespace MyDataTypes
         //Save//
         public int saveIndex;
 
-        public string name = "Arthur";
+        public string name;
         public int maxLevel = 1;
         public int maxLevelHard = 0;
         public int maxLevelInsanity = 0;

@@ -364,8 +364,9 @@ namespace Corrupted
                         new string[] { "Back to Main Menu" }, 0, MessageBoxIcon.Error, new AsyncCallback(EndAsycWait), null);
 
             }
-            // MainMenu is queued on every path, while this screen stays in the stack.
+            // MainMenu is queued on every path and takes this screen's place.
             game1.AddState(new MainMenu(game1));
+            game1.RemoveState(this);
         }
         
         private void EndAsycWait(IAsyncResult result)
