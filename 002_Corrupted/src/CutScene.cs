@@ -93,7 +93,7 @@ namespace Corrupted
                     }
                     foreach (PlayerUnit player in gamePlay.ActivePlayers)
                     {
-                        arrived = player.MoveActor(step.playerLocation, step.playerSpeed, step.playerRotation) && arrived;
+                        arrived = player.MoveActor(playerMark(step.playerLocation, player), step.playerSpeed, step.playerRotation) && arrived;
                     }
                     if (arrived)
                     {
@@ -245,7 +245,7 @@ namespace Corrupted
             }
             foreach (PlayerUnit player in gamePlay.ActivePlayers)
             {
-                placeUnit(player, last.playerLocation, last.playerRotation);
+                placeUnit(player, playerMark(last.playerLocation, player), last.playerRotation);
                 player.Hide = last.PlayerHide;
             }
             int n = 0;
@@ -254,6 +254,15 @@ namespace Corrupted
                 gamePlay.csObjects[n++].UpdateAnimationLocation(last.objectLocation[key]);
             }
             setObjects(last);
+        }
+
+        /// <summary>
+        /// A step has one mark for all players: player one stands on it and the others beside it
+        /// in a 2 x 2 block, for players left on one spot block each other's moves for good.
+        /// </summary>
+        private Vector2 playerMark(Vector2 mark, PlayerUnit player)
+        {
+            return mark + new Vector2(player.activePlayerNumber % 2 * (player.sizeX + 4), player.activePlayerNumber / 2 * (player.sizeY + 4));
         }
 
         private void placeUnit(Unit unit, Vector2 location, float rotation)

@@ -1254,7 +1254,7 @@ namespace Corrupted
         }
 
         /// <summary>
-        /// Saves each active player into their own slot, using the slot index as the controller
+        /// Saves each playing hero into their own slot, using the slot index as the controller
         /// index. Trial mode never saves.
         /// </summary>
         private void SavePlayers()
@@ -1263,7 +1263,7 @@ namespace Corrupted
 
             for (int i = 0; i < 4; i++)
 			{
-			    if (game1.playerUnits[i].isActive && !Guide.IsTrialMode){
+			    if (game1.playerUnits[i].Playing && !Guide.IsTrialMode){
                     player.saveGame((PlayerIndex)i, i);
                 }
 			}

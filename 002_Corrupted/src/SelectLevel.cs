@@ -77,8 +77,10 @@ namespace Corrupted
             for (int players = 0; players < 4; players++)
             {
                 // Easy reads maxLevel, Normal reads maxLevelHard and Hard reads maxLevelInsanity.
-                // The unlocked cap is the highest of the four players' values for the current
+                // The unlocked cap is the highest of the playing heroes' values for the current
                 // difficulty.
+                if (!game1.playerUnits[players].Playing)
+                    continue;
                 switch (Game1.gameDifficulty)
                 {
                     case Game1.Difficulty.Easy:

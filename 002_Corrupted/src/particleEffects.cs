@@ -207,7 +207,8 @@ namespace Corrupted
                 int alpha = p.alpha;
                 if (AlphaReduction)
                     alpha = (int)(p.alpha * p.life / p.lifeMax);
-                spriteBatch.Draw(animatedTex.myTexture, p.position - offset, source, new Color(color.R, color.G, color.B, (byte)alpha),
+                // Textures and BlendState.AlphaBlend are premultiplied, so the tint is scaled as a whole.
+                spriteBatch.Draw(animatedTex.myTexture, p.position - offset, source, color * (alpha / 255f),
                     animatedTex.Rotation, animatedTex.Origin, p.scale, SpriteEffects.None, p.depth);
             }
             for (int i = 0; i < items.Count; i++)

@@ -146,10 +146,13 @@ namespace Corrupted.Tests
                 }
             }
             MyDataTypes.LevelData levelData = game1.Content.Load<MyDataTypes.LevelData>(levelAsset);
+            GamePlay previous = Top<GamePlay>();
+            if (Microsoft.Xna.Framework.Media.MediaPlayer.GameHasControl)
+                Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
             game1.RemoveAllStates();
             game1.AddState(new Loading(game1, levelData, (sender, e) => game1.AddState(new GamePlay(game1, (MyDataTypes.LevelData)sender)),
                 new Microsoft.Xna.Framework.GameTime()));
-            Until(() => Top<GamePlay>() != null && Top<GamePlay>().FinishedLoading && Top<Loading>() == null);
+            Until(() => Top<GamePlay>() != null && Top<GamePlay>() != previous && Top<GamePlay>().FinishedLoading && Top<Loading>() == null);
             return Top<GamePlay>();
         }
 
