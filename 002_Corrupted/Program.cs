@@ -11,10 +11,10 @@ namespace Corrupted
         {
             try
             {
-                using (Game1 game = new Game1())
-                {
-                    game.Run();
-                }
+                // Not disposed before the crash screen: MonoGame ends its window system when a game
+                // is disposed, and a second game started after that crashes the process.
+                Game1 game = new Game1();
+                game.Run();
             }
             catch (Exception e)
             {
