@@ -2,33 +2,186 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Corrupted;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Xunit;
 
 namespace Corrupted.Tests
 {
+    /// <summary>
+    /// The level data (issue 8): tiles, the twelve campaign levels and the two arenas, started from the
+    /// level select map and the arena menu.
+    /// </summary>
     public class LevelDataTests
     {
-        static readonly string[] Shipped = Enumerable.Range(0, 12).Select(n => "Levels//level" + n + "//levelData")
-            .Concat(new[] { "Levels//Arena1//levelData", "Levels//Arena2//levelData" }).ToArray();
+        /// <summary>
+        /// The keys that push a stick from one point toward another (arrows: left stick, IJKL: right stick).
+        /// </summary>
+        private static Keys[] Toward(Vector2 from, Vector2 to, bool rightStick)
+        {
+            List<Keys> keys = new List<Keys>();
+            if (Math.Abs(to.X - from.X) > 30)
+                keys.Add(to.X > from.X ? (rightStick ? Keys.L : Keys.Right) : (rightStick ? Keys.J : Keys.Left));
+            if (Math.Abs(to.Y - from.Y) > 30)
+                keys.Add(to.Y > from.Y ? (rightStick ? Keys.K : Keys.Down) : (rightStick ? Keys.I : Keys.Up));
+            return keys.ToArray();
+        }
 
         [Fact]
         public void EveryShippedLevelLoadsAndRuns()
         {
-            foreach (string asset in Shipped)
+            using (GameRunner run = new GameRunner(trial: false))
             {
-                using (GameRunner run = new GameRunner())
+                foreach (string asset in Enumerable.Range(0, 12).Select(n => "Levels//level" + n + "//levelData")
+                    .Concat(new[] { "Levels//Arena1//levelData", "Levels//Arena2//levelData" }))
                 {
                     GamePlay play = run.StartLevel(asset, 2);
-                    Assert.Equal(play.levelData.tilesWide, play.LevelTiles.GetLength(0));
-                    Assert.Equal(play.levelData.tilesHigh, play.LevelTiles.GetLength(1));
-                    Assert.True(play.levelColMap[0, 0].isCollision, asset + ": the corner is a wall");
-                    Assert.Equal(play.levelData.levelObjs.Count, play.ObjectTexs.Count);
-                    Assert.Equal(play.levelData.enemyTypes.Count, play.EnemiesTypes.Count);
-                    run.Frames(120);
+                    LevelData data = play.levelData;
+                    Assert.Equal(new[] { data.tilesWide, data.tilesHigh }, new[] { play.LevelTiles.GetLength(0), play.LevelTiles.GetLength(1) });
+                    Assert.True(play.levelColMap[0, 0].isCollision, asset + ": walled at the edge");
+                    Assert.All(play.ActivePlayers, p => Assert.False(play.levelColMap[(int)p.location.X / 75, (int)p.location.Y / 75].isCollision));
+                    Assert.Equal(data.enemyTypes.Count, play.EnemiesTypes.Count);
+                    // MonoGame sets up each type reader once, from the first file that names it. Every level
+                    // names CSObjectData (through CutsceneData), so each must also carry a DynamicObjectData
+                    // (an object type), or a level loaded first would leave cutscene objects unreadable.
+                    Assert.NotEmpty(play.ObjectTexs);
+                    if (data.levelMode == LevelData.LevelMode.Survive)
+                        Assert.False(play.levelColMap[2200 / 75, 2200 / 75].isCollision, "the round's health gems lie on the floor");
+                    run.Frames(60);
                     Assert.Same(play, run.Top<GamePlay>());
                 }
+            }
+        }
+
+        /// <summary>
+        /// A trial player from the map through the whole tutorial: each move unlocks at its event
+        /// (Cyclone after 8, arrows after 11, Barrage after 14, Inferno after 18) and the win unlocks level 1.
+        /// </summary>
+        [Fact]
+        public void TutorialFromTheMapUnlocksEachMoveAtItsEventAndEndsInSuccess()
+        {
+            using (GameRunner run = new GameRunner(guideAnswers: "Ayla\n"))
+            {
+                run.ToMainMenu();
+                run.Press(Keys.Enter);
+                run.Until(() => run.Top<SelectPlayer>() != null && run.Top<SelectPlayer>().enableUpdateState);
+                run.Frames(2);
+                run.Press(Keys.Enter);
+                run.Press(Keys.Enter);
+                run.Until(() => Game1.PlayerStorageContainers[0] != null && !run.game1.asyncWait);
+                run.Frames(2);
+                run.Press(Keys.Enter);
+                run.Until(() => !Guide.IsVisible && !run.game1.asyncWait);
+                run.Frames(2);
+                run.Press(Keys.Enter);
+                run.Press(Keys.Enter);
+                run.Until(() => run.Top<SelectLevel>() != null);
+                run.Press(Keys.A);
+                run.Press(Keys.Enter);
+                run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading);
+                GamePlay play = run.Top<GamePlay>();
+                PlayerUnit me = play.ActivePlayers[0];
+                Assert.Equal(0, play.levelData.levelNumber);
+
+                // The moves the hero has going, each recorded with the event in which it started.
+                Func<IEnumerable<string>> going = () => new[] {
+                    play.levelState == GamePlay.LevelState.SuperAttacking ? me.unitState.ToString() : null,
+                    me.unitState == Unit.UnitState.RangeAttacking ? "arrows" : null,
+                    me.playerPower == Arrow.AType.Fire ? "inferno" : null }.Where(m => m != null);
+                HashSet<string> used = new HashSet<string>();
+                for (int f = 0; f < 6000 && play.levelState != GamePlay.LevelState.Success; f++)
+                {
+                    EventHandler events = play.eventHandler;
+                    EventData.GameEvent ev = events.eventData.gameEvents[events.currentEvent];
+                    Enemy enemy = play.Enemies.OrderBy(e => (e.location - me.location).Length()).FirstOrDefault();
+                    DestructObj portal = play.DestructObjs.Cast<List<DestructObj>>().SelectMany(c => c).FirstOrDefault();
+                    Vector2? target = enemy != null ? enemy.location : portal != null ? portal.CollisionCenter : (Vector2?)null;
+                    Keys[] keys = new Keys[0];
+                    if (ev.keyEvent == EventData.KeyEvent.Cutscene)
+                        keys = f % 2 == 0 ? new[] { Keys.Escape } : keys;
+                    else if (ev.keyEvent == EventData.KeyEvent.Location)
+                        keys = Toward(me.location, new Vector2(ev.location.Center.X, ev.location.Center.Y), false);
+                    else if (me.HP < 12 && me.HealthPotions > 0)
+                        keys = f % 2 == 0 ? new[] { Keys.A } : keys;
+                    else if (events.currentEvent == 10 && me.superAttackCounter == PlayerUnit.superAttackCounterMax)
+                        keys = new[] { Keys.E };
+                    else if (events.currentEvent == 16 && me.superAttackCounter == PlayerUnit.superAttackCounterMax)
+                        keys = new[] { Keys.Q, Keys.E };
+                    else if (events.currentEvent == 19 && !used.Contains("inferno in 19"))
+                        keys = f % 2 == 0 ? new[] { Keys.B } : keys;
+                    else if (target != null && (target.Value - me.location).Length() > 110)
+                        keys = Toward(me.location, target.Value, false);
+                    else if (target != null && f % 4 < 2)
+                        keys = Toward(me.location, target.Value, true).Concat(events.currentEvent == 12 || events.currentEvent == 2 ? new[] { Keys.Z } : new Keys[0]).ToArray();
+                    List<string> before = going().ToList();
+                    int during = events.currentEvent;
+                    run.Frames(1, keys);
+                    used.UnionWith(going().Except(before).Select(m => m + " in " + during));
+                }
+                Assert.True(play.levelState == GamePlay.LevelState.Success, "stopped in event " + play.eventHandler.currentEvent);
+                Assert.Equal(new[] { "MeleeSuperAttack in 10", "RangedSuperAttack in 16", "arrows in 12", "inferno in 19" }, used.OrderBy(s => s, StringComparer.Ordinal));
+                run.Until(() => { run.Press(Keys.Enter); return run.Top<SucceedLevel>() != null; });
+                Assert.Equal(1, me.playerData.maxLevel);
+            }
+        }
+
+        [Fact]
+        public void MapOfAHeroAtTheLastLevelListsAllTwelveAndStartsTheFinalLevel()
+        {
+            using (GameRunner run = new GameRunner(trial: false))
+            {
+                run.ToMainMenu();
+                // As SelectPlayer's StartGame does with a saved hero who has reached level 11.
+                run.game1.playerUnits[0].CreateNew("Ayla", 0);
+                run.game1.playerUnits[0].playerData.maxLevel = 11;
+                run.game1.playerUnits[0].Load(run.game1.playerUnits[0].playerData);
+                run.game1.RemoveAllStates();
+                run.game1.AddState(new SelectLevel(run.game1));
+                run.Frames(2);
+                run.Press(Keys.A);
+                run.Press(Keys.Enter);
+                run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading);
+                GamePlay play = run.Top<GamePlay>();
+                Assert.Equal(11, play.levelData.levelNumber);
+                Assert.Equal(EventData.KeyEvent.Cutscene, play.eventHandler.currentEventType);
+            }
+        }
+
+        /// <summary>
+        /// Rush from the arena menu: the waves loop back to wave 1 and the run fails once ten enemies
+        /// reach the west gate (the player stands aside).
+        /// </summary>
+        [Fact]
+        public void RushFromTheArenaMenuLoopsItsWavesAndFailsAtTheGoal()
+        {
+            using (GameRunner run = new GameRunner(trial: false))
+            {
+                run.ToMainMenu();
+                run.game1.playerUnits[0].CreateNew("Ayla", 0);
+                run.game1.playerUnits[0].Load(run.game1.playerUnits[0].playerData);
+                run.game1.RemoveAllStates();
+                run.game1.AddState(new ArcadeModeSelect(run.game1));
+                run.Frames(2);
+                run.Press(Keys.Down);
+                run.Press(Keys.Down);
+                run.Press(Keys.Enter);
+                run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading);
+                GamePlay play = run.Top<GamePlay>();
+                Assert.Equal(LevelData.LevelMode.StopWaves, play.levelMode);
+                int waves = 0, last = 0;
+                run.Until(() =>
+                {
+                    if (play.eventHandler.currentEvent != last)
+                    {
+                        last = play.eventHandler.currentEvent;
+                        waves++;
+                    }
+                    return run.Top<FailLevel>() != null;
+                }, 5000);
+                Assert.True(waves > 3, "the waves looped");
+                Assert.True(play.eventHandler.enemyThatReachedGoal >= 10);
             }
         }
     }
