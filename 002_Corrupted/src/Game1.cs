@@ -243,7 +243,9 @@ namespace Corrupted
         /// </summary>
         public void AddState(GameState GS)
         {
-            gameStatesToAdd.Add(GS);
+            // Loading's worker thread queues the state it built, so the queue is locked.
+            lock (gameStatesToAdd)
+                gameStatesToAdd.Add(GS);
         }
 
         /// <summary>
@@ -369,11 +371,12 @@ namespace Corrupted
 
             // Queued states are appended in reverse queue order. If A then B were queued,
             // gameStates ends with B followed by A.
-            for (int i = gameStatesToAdd.Count - 1; i >= 0; i--)
-            {
-                gameStates.Add(gameStatesToAdd[i]);
-                gameStatesToAdd.RemoveAt(i);
-            }
+            lock (gameStatesToAdd)
+                for (int i = gameStatesToAdd.Count - 1; i >= 0; i--)
+                {
+                    gameStates.Add(gameStatesToAdd[i]);
+                    gameStatesToAdd.RemoveAt(i);
+                }
 
             
 

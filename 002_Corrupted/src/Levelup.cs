@@ -673,7 +673,7 @@ namespace Corrupted
                                 && game1.playerUnits[i].playerData.gold >= playerStats.Might_AttackRange_Costs[game1.playerUnits[i].playerData.Might_AttackRange])
                             {
                                 game1.playerUnits[i].playerData.gold -= playerStats.Might_AttackRange_Costs[game1.playerUnits[i].playerData.Might_AttackRange];
-                                game1.playerUnits[i].playerData.Might_AttackRange_Effect = playerStats.Might_Damage_Effect[game1.playerUnits[i].playerData.Might_AttackRange];
+                                game1.playerUnits[i].playerData.Might_AttackRange_Effect = playerStats.Might_AttackRange_Effect[game1.playerUnits[i].playerData.Might_AttackRange];
 
                                 game1.playerUnits[i].playerData.Might_AttackRange++;
                                 game1.playerUnits[i].playerData.Might_TotalPoints += 1;

@@ -191,9 +191,19 @@ namespace Corrupted
             particles.Clear();
         }
 
+        /// <summary>
+        /// Takes the flying items off the screen (a cutscene starts); each still arrives, so the gold
+        /// and souls in flight are not lost and a level's success does not wait for them forever.
+        /// </summary>
         public void ClearItems()
         {
+            List<Particle> cleared = new List<Particle>(items);
             items.Clear();
+            foreach (Particle p in cleared)
+            {
+                player = p.player;
+                onArrive(this, EventArgs.Empty);
+            }
         }
         #endregion
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using Corrupted;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Xunit;
@@ -52,25 +51,11 @@ namespace Corrupted.Tests
         }
 
         /// <summary>
-        /// Main Menu -> Arena -> player select, where Player One makes a hero (name from the Guide answers),
-        /// readies and starts -> the arena menu.
+        /// Main Menu -> Arena -> player select -> the arena menu.
         /// </summary>
         private static ArcadeModeSelect ToArenaMenu(GameRunner run)
         {
-            run.ToMainMenu();
-            run.Press(Keys.Right);
-            run.Press(Keys.Enter);
-            run.Until(() => run.Top<SelectPlayer>() != null && run.Top<SelectPlayer>().enableUpdateState);
-            run.Frames(2);
-            run.Press(Keys.Enter);
-            run.Press(Keys.Enter);
-            run.Until(() => Game1.PlayerStorageContainers[0] != null && !run.game1.asyncWait);
-            run.Frames(2);
-            run.Press(Keys.Enter);
-            run.Until(() => !Guide.IsVisible && !run.game1.asyncWait);
-            run.Frames(2);
-            run.Press(Keys.Enter);
-            run.Press(Keys.Enter);
+            run.ThroughPlayerSelect(1);
             run.Until(() => run.Top<ArcadeModeSelect>() != null);
             run.Frames(2);
             return run.Top<ArcadeModeSelect>();

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Xml.Serialization;
 using Corrupted;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Xunit;
@@ -55,24 +54,11 @@ namespace Corrupted.Tests
         }
 
         /// <summary>
-        /// Main Menu -> Campaign -> player select: Player One joins, signs in, takes the first hero listed (or
-        /// makes one from the Guide answer when none is saved), readies and starts. Returns the map.
+        /// Main Menu -> Campaign -> player select -> the map.
         /// </summary>
         private static SelectLevel ToMap(GameRunner run)
         {
-            run.ToMainMenu();
-            run.Press(Keys.Enter);
-            run.Until(() => run.Top<SelectPlayer>() != null && run.Top<SelectPlayer>().enableUpdateState);
-            run.Frames(2);
-            run.Press(Keys.Enter);
-            run.Press(Keys.Enter);
-            run.Until(() => Game1.PlayerStorageContainers[0] != null && !run.game1.asyncWait);
-            run.Frames(2);
-            run.Press(Keys.Enter);
-            run.Until(() => !Guide.IsVisible && !run.game1.asyncWait);
-            run.Frames(2);
-            run.Press(Keys.Enter);
-            run.Press(Keys.Enter);
+            run.ThroughPlayerSelect(0);
             run.Until(() => run.Top<SelectLevel>() != null && run.Top<SelectLevel>().enableUpdateState);
             run.Frames(2);
             return run.Top<SelectLevel>();
@@ -354,7 +340,7 @@ namespace Corrupted.Tests
 
         /// <summary>
         /// Smitty's shop from the map (Y): A buys the first Might rank (Power) with gold, Back takes this visit's
-        /// purchases back, Start ends the visit, saves the hero and returns to the map.
+        /// purchases back, each row's rank takes its own effect, Start ends the visit, saves the hero and returns to the map.
         /// </summary>
         [Fact]
         public void ShopBuysARankWithGoldBackUndoesItAndStartSavesAndReturnsToTheMap()
@@ -382,6 +368,16 @@ namespace Corrupted.Tests
                 Assert.Equal(0, hero.Might_Damage);
                 Assert.Equal(200, hero.gold);
                 Assert.Equal(30, hero.HPmax);
+
+                // Striking Distance, the fourth row, twice: its second rank takes that row's own effect.
+                for (int row = 0; row < 3; row++)
+                    run.Press(Keys.Down);
+                run.Press(Keys.A);
+                run.Press(Keys.A);
+                Assert.Equal(stats.Might_AttackRange_Effect[1], run.game1.playerUnits[0].playerData.Might_AttackRange_Effect);
+                run.Press(Keys.Escape);
+                for (int row = 0; row < 3; row++)
+                    run.Press(Keys.Up);
 
                 run.Press(Keys.A);
                 run.Press(Keys.Enter);

@@ -162,6 +162,38 @@ namespace Corrupted.Tests
         /// is met (the test stands in for the fighting: it sets HP to 0 and moves the player) and
         /// hands on to the next; after the last the level succeeds.
         /// </summary>
+        /// <summary>
+        /// A cutscene takes the coins in flight off the screen, yet their gold is banked, or the level's
+        /// success would wait for it forever. Here the coin and the area that starts the cutscene lie together.
+        /// </summary>
+        [Fact]
+        public void GoldInFlightWhenACutsceneStartsIsStillBanked()
+        {
+            using (GameRunner run = new GameRunner())
+            {
+                run.ToMainMenu();
+                LevelData level = run.game1.Content.Load<LevelData>("Levels//level8//levelData");
+                Vector2 start = level.playerStartLocation[0];
+                level.levelEvents.gameEvents = new List<EventData.GameEvent>
+                {
+                    new EventData.GameEvent { keyEvent = EventData.KeyEvent.Location, location = new Rectangle((int)start.X + 40, (int)start.Y - 100, 200, 200) },
+                    level.levelEvents.gameEvents.First(e => e.keyEvent == EventData.KeyEvent.Cutscene),
+                };
+                GamePlay play = run.StartLevel("Levels//level8//levelData");
+                PlayerUnit player = play.ActivePlayers[0];
+                int gold = player.gold, inFlight = 0;
+                play.droppedCash.Add(new Cash(play, Cash.CashType.Coin, player.collisionCenter + new Vector2(70, 0)));
+                for (int i = 0; i < 120 && play.eventHandler.currentEventType != EventData.KeyEvent.Cutscene; i++)
+                {
+                    inFlight = play.goldToAdd[0];
+                    Frame(run, play, Keys.Right);
+                }
+                Assert.Equal(play.coinValue, inFlight);
+                Assert.Equal(0, play.goldToAdd[0]);
+                Assert.Equal(gold + play.coinValue, player.gold);
+            }
+        }
+
         [Fact]
         public void ALevelWithEveryKindOfEventRunsThroughThemAll()
         {

@@ -38,6 +38,8 @@ namespace Corrupted.Tests
             Game1.storageDevice = null;
             Game1.storageContainer = null;
             game1 = new Game1();
+            // One update a frame, however slow the machine: a frame that comes late does not catch up.
+            game1.MaxElapsedTime = game1.TargetElapsedTime;
             Frames(1);
         }
 
@@ -124,6 +126,30 @@ namespace Corrupted.Tests
             Press(Keys.A);
             Until(() => Top<MainMenu>() != null && Game1.gameData != null);
             return Top<MainMenu>();
+        }
+
+        /// <summary>
+        /// From the Main Menu's entry at the given position (0 Campaign, 1 Arena) through player select:
+        /// Player One joins, signs in, takes the first hero listed (or makes one from the Guide answer when
+        /// none is saved), readies and starts.
+        /// </summary>
+        public void ThroughPlayerSelect(int entry)
+        {
+            ToMainMenu();
+            for (int i = 0; i < entry; i++)
+                Press(Keys.Right);
+            Press(Keys.Enter);
+            Until(() => Top<SelectPlayer>() != null && Top<SelectPlayer>().enableUpdateState);
+            Frames(2);
+            Press(Keys.Enter);
+            Press(Keys.Enter);
+            Until(() => Game1.PlayerStorageContainers[0] != null && !game1.asyncWait);
+            Frames(2);
+            Press(Keys.Enter);
+            Until(() => !Guide.IsVisible && !game1.asyncWait);
+            Frames(2);
+            Press(Keys.Enter);
+            Press(Keys.Enter);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Corrupted;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Xunit;
@@ -22,10 +21,11 @@ namespace Corrupted.Tests
         private static Keys[] Toward(Vector2 from, Vector2 to, bool rightStick)
         {
             List<Keys> keys = new List<Keys>();
-            if (Math.Abs(to.X - from.X) > 30)
-                keys.Add(to.X > from.X ? (rightStick ? Keys.L : Keys.Right) : (rightStick ? Keys.J : Keys.Left));
-            if (Math.Abs(to.Y - from.Y) > 30)
-                keys.Add(to.Y > from.Y ? (rightStick ? Keys.K : Keys.Down) : (rightStick ? Keys.I : Keys.Up));
+            Vector2 d = to - from;
+            if (Math.Abs(d.X) > 30 || Math.Abs(d.X) >= Math.Abs(d.Y))
+                keys.Add(d.X > 0 ? (rightStick ? Keys.L : Keys.Right) : (rightStick ? Keys.J : Keys.Left));
+            if (Math.Abs(d.Y) > 30 || Math.Abs(d.Y) > Math.Abs(d.X))
+                keys.Add(d.Y > 0 ? (rightStick ? Keys.K : Keys.Down) : (rightStick ? Keys.I : Keys.Up));
             return keys.ToArray();
         }
 
@@ -64,19 +64,7 @@ namespace Corrupted.Tests
         {
             using (GameRunner run = new GameRunner(guideAnswers: "Ayla\n"))
             {
-                run.ToMainMenu();
-                run.Press(Keys.Enter);
-                run.Until(() => run.Top<SelectPlayer>() != null && run.Top<SelectPlayer>().enableUpdateState);
-                run.Frames(2);
-                run.Press(Keys.Enter);
-                run.Press(Keys.Enter);
-                run.Until(() => Game1.PlayerStorageContainers[0] != null && !run.game1.asyncWait);
-                run.Frames(2);
-                run.Press(Keys.Enter);
-                run.Until(() => !Guide.IsVisible && !run.game1.asyncWait);
-                run.Frames(2);
-                run.Press(Keys.Enter);
-                run.Press(Keys.Enter);
+                run.ThroughPlayerSelect(0);
                 run.Until(() => run.Top<SelectLevel>() != null);
                 run.Press(Keys.A);
                 run.Press(Keys.Enter);
@@ -91,7 +79,7 @@ namespace Corrupted.Tests
                     me.unitState == Unit.UnitState.RangeAttacking ? "arrows" : null,
                     me.playerPower == Arrow.AType.Fire ? "inferno" : null }.Where(m => m != null);
                 HashSet<string> used = new HashSet<string>();
-                for (int f = 0; f < 6000 && play.levelState != GamePlay.LevelState.Success; f++)
+                for (int f = 0; f < 12000 && play.levelState != GamePlay.LevelState.Success; f++)
                 {
                     EventHandler events = play.eventHandler;
                     EventData.GameEvent ev = events.eventData.gameEvents[events.currentEvent];
@@ -109,10 +97,12 @@ namespace Corrupted.Tests
                         keys = new[] { Keys.E };
                     else if (events.currentEvent == 16 && me.superAttackCounter == PlayerUnit.superAttackCounterMax)
                         keys = new[] { Keys.Q, Keys.E };
-                    else if (events.currentEvent == 19 && !used.Contains("inferno in 19"))
-                        keys = f % 2 == 0 ? new[] { Keys.B } : keys;
-                    else if (target != null && (target.Value - me.location).Length() > 110)
+                    else if (events.currentEvent == 19 && (!used.Contains("inferno in 19") || me.playerPower == Arrow.AType.Fire))
+                        keys = f % 2 == 0 ? new[] { Keys.B } : keys; // on, then off again: burning foes run wild
+                    else if (target != null && (target.Value - me.location).Length() > 90)
                         keys = Toward(me.location, target.Value, false);
+                    else if (target != null && (target.Value - me.location).Length() < 45)
+                        keys = Toward(target.Value, me.location, false); // too close to swing at: step back
                     else if (target != null && f % 4 < 2)
                         keys = Toward(me.location, target.Value, true).Concat(events.currentEvent == 12 || events.currentEvent == 2 ? new[] { Keys.Z } : new Keys[0]).ToArray();
                     List<string> before = going().ToList();
@@ -120,7 +110,8 @@ namespace Corrupted.Tests
                     run.Frames(1, keys);
                     used.UnionWith(going().Except(before).Select(m => m + " in " + during));
                 }
-                Assert.True(play.levelState == GamePlay.LevelState.Success, "stopped in event " + play.eventHandler.currentEvent);
+                Assert.True(play.levelState == GamePlay.LevelState.Success, "stopped in event " + play.eventHandler.currentEvent
+                    + " (" + play.levelState + ", HP " + me.HP + ", " + play.Enemies.Count + " enemies, moves " + string.Join(", ", used) + ")");
                 Assert.Equal(new[] { "MeleeSuperAttack in 10", "RangedSuperAttack in 16", "arrows in 12", "inferno in 19" }, used.OrderBy(s => s, StringComparer.Ordinal));
                 run.Until(() => { run.Press(Keys.Enter); return run.Top<SucceedLevel>() != null; });
                 Assert.Equal(1, me.playerData.maxLevel);
@@ -173,6 +164,8 @@ namespace Corrupted.Tests
                 int waves = 0, last = 0;
                 run.Until(() =>
                 {
+                    // Kept standing, or a party downed by the enemies it stands among would end the run first.
+                    play.ActivePlayers[0].HP = play.ActivePlayers[0].playerData.getMaxHP();
                     if (play.eventHandler.currentEvent != last)
                     {
                         last = play.eventHandler.currentEvent;

@@ -93,13 +93,17 @@ namespace Corrupted.Tests
                 Place(play, enemy, new Vector2(1050, 300));
                 enemy.path.Clear();
 
+                // A swordsman comes to blows; an archer stops to shoot once it sees the player.
+                Func<bool> reached = () => enemy.enemyData.animation == MyDataTypes.EnemyData.Animations.Ranger
+                    ? enemy.unitState == Unit.UnitState.RangeAttacking
+                    : Vector2.Distance(enemy.collisionCenter, player.collisionCenter) <= 110;
                 float lowest = 0;
-                for (int i = 0; i < 900 && Vector2.Distance(enemy.collisionCenter, player.collisionCenter) > 110; i++)
+                for (int i = 0; i < 900 && !reached(); i++)
                 {
                     run.Frames(1);
                     lowest = Math.Max(lowest, enemy.collisionCenter.Y);
                 }
-                Assert.True(Vector2.Distance(enemy.collisionCenter, player.collisionCenter) <= 110, "the enemy reached the player");
+                Assert.True(reached(), "the enemy reached the player");
                 Assert.True(lowest > 600, "the enemy went through the gap beneath the wall");
             }
         }
