@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using Corrupted;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Xunit;
@@ -92,8 +93,13 @@ namespace Corrupted.Tests
         private static void Down(GameRunner run, PlayerUnit hero)
         {
             hero.HealthPotions = 0;
-            hero.HP = 0;
-            run.Until(() => run.Top<FailLevel>() != null);
+            // A blow as an enemy's: it is ignored while the hero attacks, so it comes again until it lands.
+            run.Until(() =>
+            {
+                if (hero.HP > 0)
+                    hero.takeDamage(Vector2.UnitX, hero.HP, 0, null);
+                return run.Top<FailLevel>() != null;
+            });
         }
 
         [Fact]
