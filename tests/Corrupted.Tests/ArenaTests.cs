@@ -210,6 +210,22 @@ namespace Corrupted.Tests
             }
         }
 
+        /// <summary>
+        /// Start on the highlighted high-score entry: its screen covers the arena menu, and B returns to it.
+        /// </summary>
+        private static void ViewAndGoBack<T>(GameRunner run, ArcadeModeSelect menu) where T : GameState
+        {
+            run.Press(Keys.Enter);
+            Assert.NotNull(run.Top<T>());
+            Assert.False(menu.enableDrawState || menu.enableUpdateState);
+            run.Frames(3);
+            run.Press(Keys.B);
+            run.Frames(2);
+            Assert.Null(run.Top<T>());
+            Assert.Same(menu, run.States.Last());
+            Assert.True(menu.enableDrawState && menu.enableUpdateState);
+        }
+
         [Fact]
         public void HighScoreScreensListTheSavedTablesAndBReturnsToTheArenaMenu()
         {
@@ -222,27 +238,10 @@ namespace Corrupted.Tests
                 Assert.Equal(Row(fast), Row(Game1.gameData.stopWavesHighScores[0]));
 
                 run.Press(Keys.Down);
-                run.Press(Keys.Enter);                          // "View Survival High Scores"
-                Assert.NotNull(run.Top<ArenaHiScore>());
-                Assert.False(menu.enableDrawState || menu.enableUpdateState);
-                run.Frames(3);
-                run.Press(Keys.B);
-                run.Frames(2);
-                Assert.Null(run.Top<ArenaHiScore>());
-                Assert.Same(menu, run.States.Last());
-                Assert.True(menu.enableDrawState && menu.enableUpdateState);
-
+                ViewAndGoBack<ArenaHiScore>(run, menu);         // "View Survival High Scores"
                 run.Press(Keys.Down);
                 run.Press(Keys.Down);
-                run.Press(Keys.Enter);                          // "View Rush High Scores"
-                Assert.NotNull(run.Top<StopWavesHiScore>());
-                Assert.False(menu.enableDrawState || menu.enableUpdateState);
-                run.Frames(3);
-                run.Press(Keys.B);
-                run.Frames(2);
-                Assert.Null(run.Top<StopWavesHiScore>());
-                Assert.Same(menu, run.States.Last());
-                Assert.True(menu.enableDrawState && menu.enableUpdateState);
+                ViewAndGoBack<StopWavesHiScore>(run, menu);     // "View Rush High Scores"
                 Assert.False(run.Top<SelectPlayer>().enableUpdateState);
             }
         }

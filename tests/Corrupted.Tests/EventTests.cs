@@ -35,6 +35,19 @@ namespace Corrupted.Tests
             Assert.True(condition(), "condition not reached in " + frames + " frames");
         }
 
+        /// <summary>
+        /// Level 8 to its boss: the guards fall, the cutscene before the fight is skipped, the boss comes.
+        /// </summary>
+        static Boss ToBoss(GameRunner run, GamePlay play)
+        {
+            foreach (Enemy guard in play.Enemies)
+                guard.HP = 0;
+            Until(run, play, () => play.eventHandler.currentEventType == EventData.KeyEvent.Cutscene, 600);
+            run.Press(Keys.Escape);
+            Until(run, play, () => play.eventHandler.currentEventType == EventData.KeyEvent.Boss, 300);
+            return Assert.Single(play.bosses);
+        }
+
         static void PlaceAt(Unit unit, Vector2 location)
         {
             unit.location = location;
@@ -336,12 +349,7 @@ namespace Corrupted.Tests
             {
                 GamePlay play = run.StartLevel("Levels//level8//levelData");
                 Corrupted.EventHandler events = play.eventHandler;
-                foreach (Enemy guard in play.Enemies)
-                    guard.HP = 0;
-                Until(run, play, () => events.currentEventType == EventData.KeyEvent.Cutscene, 600);
-                run.Press(Keys.Escape);
-                Until(run, play, () => events.currentEventType == EventData.KeyEvent.Boss, 300);
-                Boss boss = Assert.Single(play.bosses);
+                Boss boss = ToBoss(run, play);
                 // The cutscene before the fight changed the song to the boss song.
                 Assert.Same(ComContent.BossSong, MediaPlayer.Queue.ActiveSong);
                 int maxHP = boss.HP;
@@ -403,13 +411,7 @@ namespace Corrupted.Tests
                 GamePlay play = run.StartLevel("Levels//level8//levelData");
                 Assert.Same(level, play.levelData);
                 run.game1.IsFixedTimeStep = false;
-                Corrupted.EventHandler events = play.eventHandler;
-                foreach (Enemy guard in play.Enemies)
-                    guard.HP = 0;
-                Until(run, play, () => events.currentEventType == EventData.KeyEvent.Cutscene, 600);
-                run.Press(Keys.Escape);
-                Until(run, play, () => events.currentEventType == EventData.KeyEvent.Boss, 300);
-                Boss boss = Assert.Single(play.bosses);
+                Boss boss = ToBoss(run, play);
                 PlayerUnit player = play.ActivePlayers[0];
 
                 var seen = new List<BossData.State> { boss.currentState };

@@ -129,11 +129,9 @@ namespace Corrupted.Tests
         }
 
         /// <summary>
-        /// From the Main Menu's entry at the given position (0 Campaign, 1 Arena) through player select:
-        /// Player One joins, signs in, takes the first hero listed (or makes one from the Guide answer when
-        /// none is saved), readies and starts.
+        /// From the Main Menu's entry at the given position (0 Campaign, 1 Arena) through Loading to SelectPlayer.
         /// </summary>
-        public void ThroughPlayerSelect(int entry)
+        public SelectPlayer ToSelectPlayer(int entry)
         {
             ToMainMenu();
             for (int i = 0; i < entry; i++)
@@ -141,13 +139,37 @@ namespace Corrupted.Tests
             Press(Keys.Enter);
             Until(() => Top<SelectPlayer>() != null && Top<SelectPlayer>().enableUpdateState);
             Frames(2);
+            return Top<SelectPlayer>();
+        }
+
+        /// <summary>
+        /// Player One joins and signs in; returns once the pad's storage is open and its menu is built.
+        /// </summary>
+        public void JoinAndSignIn()
+        {
             Press(Keys.Enter);
             Press(Keys.Enter);
             Until(() => Game1.PlayerStorageContainers[0] != null && !game1.asyncWait);
             Frames(2);
-            Press(Keys.Enter);
+        }
+
+        public void WaitForGuide()
+        {
             Until(() => !Guide.IsVisible && !game1.asyncWait);
             Frames(2);
+        }
+
+        /// <summary>
+        /// From the Main Menu's entry at the given position through player select: Player One joins, signs
+        /// in, takes the first hero listed (or makes one from the Guide answer when none is saved), readies
+        /// and starts.
+        /// </summary>
+        public void ThroughPlayerSelect(int entry)
+        {
+            ToSelectPlayer(entry);
+            JoinAndSignIn();
+            Press(Keys.Enter);
+            WaitForGuide();
             Press(Keys.Enter);
             Press(Keys.Enter);
         }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using Corrupted;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Xunit;
@@ -17,37 +16,6 @@ namespace Corrupted.Tests
     /// </summary>
     public class PlayerSelectTests
     {
-        /// <summary>
-        /// From the Main Menu's entry at the given position (0 Campaign, 1 Arena) through Loading to SelectPlayer.
-        /// </summary>
-        private static SelectPlayer ToSelectPlayer(GameRunner run, int entry)
-        {
-            run.ToMainMenu();
-            for (int i = 0; i < entry; i++)
-                run.Press(Keys.Right);
-            run.Press(Keys.Enter);
-            run.Until(() => run.Top<SelectPlayer>() != null && run.Top<SelectPlayer>().enableUpdateState);
-            run.Frames(2);
-            return run.Top<SelectPlayer>();
-        }
-
-        /// <summary>
-        /// Player One joins and signs in; returns once the pad's storage is open and its menu is built.
-        /// </summary>
-        private static void JoinAndSignIn(GameRunner run)
-        {
-            run.Press(Keys.Enter);
-            run.Press(Keys.Enter);
-            run.Until(() => Game1.PlayerStorageContainers[0] != null && !run.game1.asyncWait);
-            run.Frames(2);
-        }
-
-        private static void WaitForGuide(GameRunner run)
-        {
-            run.Until(() => !Guide.IsVisible && !run.game1.asyncWait);
-            run.Frames(2);
-        }
-
         private static void PressTwo(GameRunner run, Buttons button)
         {
             run.PadTwo(button);
@@ -71,10 +39,10 @@ namespace Corrupted.Tests
             {
                 folder = run.dataFolder;
                 save = Path.Combine(folder, "Corrupted", "Player1", "Player1.xml");
-                ToSelectPlayer(run, 0);
-                JoinAndSignIn(run);
+                run.ToSelectPlayer(0);
+                run.JoinAndSignIn();
                 run.Press(Keys.Enter);
-                WaitForGuide(run);
+                run.WaitForGuide();
                 Assert.True(File.Exists(save));
             }
             PlayerData ayla = Assert.Single(ReadSave(save));
@@ -86,13 +54,13 @@ namespace Corrupted.Tests
             // after it, and the one chosen is the one that plays.
             using (GameRunner run = new GameRunner(trial: false, guideAnswers: "Bren\n", dataFolder: folder))
             {
-                ToSelectPlayer(run, 1);
-                JoinAndSignIn(run);
+                run.ToSelectPlayer(1);
+                run.JoinAndSignIn();
                 run.Frames(2, Keys.X);
                 run.Frames(1);
                 run.Press(Keys.Down);
                 run.Press(Keys.Enter);
-                WaitForGuide(run);
+                run.WaitForGuide();
                 Assert.Equal(new[] { "Ayla", "Bren" }, ReadSave(save).Select(p => p.name));
                 Assert.Equal(1, ReadSave(save)[1].saveIndex);
 
@@ -115,14 +83,14 @@ namespace Corrupted.Tests
             {
                 using (GameRunner run = new GameRunner(guideAnswers: "Zo\u00eb\n0\nAbcdefghijklm\n0\n\nAbcdefghijkl\n"))
                 {
-                    ToSelectPlayer(run, 0);
-                    JoinAndSignIn(run);
+                    run.ToSelectPlayer(0);
+                    run.JoinAndSignIn();
 
                     // A character the font lacks, then 13 characters: the box each time, no hero, "New" stays.
                     run.Press(Keys.Enter);
-                    WaitForGuide(run);
+                    run.WaitForGuide();
                     run.Press(Keys.Enter);
-                    WaitForGuide(run);
+                    run.WaitForGuide();
                     Assert.Null(run.game1.playerUnits[0].playerData.name);
                     string[] boxes = Regex.Split(output.ToString(), "Invalid Name").Skip(1).ToArray();
                     Assert.Equal(2, boxes.Length);
@@ -132,12 +100,12 @@ namespace Corrupted.Tests
 
                     // An empty name un-joins: the next Start is "Join" and asks nothing; the one after asks again.
                     run.Press(Keys.Enter);
-                    WaitForGuide(run);
+                    run.WaitForGuide();
                     run.Press(Keys.Enter);
                     run.Frames(2);
                     Assert.Equal(3, Regex.Matches(output.ToString(), "Character's Name").Count);
                     run.Press(Keys.Enter);
-                    WaitForGuide(run);
+                    run.WaitForGuide();
                     Assert.Equal(4, Regex.Matches(output.ToString(), "Character's Name").Count);
                     Assert.Equal("Abcdefghijkl", run.game1.playerUnits[0].playerData.name);
 
@@ -165,16 +133,16 @@ namespace Corrupted.Tests
             using (GameRunner run = new GameRunner(guideAnswers: "Ayla\nBren\n"))
             {
                 run.PadTwo();
-                ToSelectPlayer(run, 0);
-                JoinAndSignIn(run);
+                run.ToSelectPlayer(0);
+                run.JoinAndSignIn();
                 run.Press(Keys.Enter);
-                WaitForGuide(run);
+                run.WaitForGuide();
 
                 PressTwo(run, Buttons.Start);
                 run.Until(() => Game1.PlayerStorageContainers[1] != null && !run.game1.asyncWait);
                 run.Frames(2);
                 PressTwo(run, Buttons.Start);
-                WaitForGuide(run);
+                run.WaitForGuide();
 
                 run.Press(Keys.Enter);
                 PressTwo(run, Buttons.Start);
