@@ -83,6 +83,8 @@ namespace Corrupted.Tests
                 run.Until(() => play.Enemies.Count == 3);
                 PlayerUnit player = play.ActivePlayers[0];
                 Enemy enemy = play.Enemies[0];
+                // An archer already shooting from its spawn would count as arrived before it moves.
+                run.Until(() => enemy.unitState != Unit.UnitState.RangeAttacking);
                 // The others are held in the bottom left corner, out of the way.
                 for (int i = 1; i < play.Enemies.Count; i++)
                 {
