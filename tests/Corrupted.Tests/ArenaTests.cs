@@ -68,8 +68,7 @@ namespace Corrupted.Tests
         private static GamePlay Play(GameRunner run)
         {
             run.Press(Keys.Enter);
-            run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading && run.Top<Loading>() == null);
-            return run.Top<GamePlay>();
+            return run.LevelLoaded();
         }
 
         /// <summary>

@@ -74,8 +74,7 @@ namespace Corrupted.Tests
             run.Until(() => run.Top<LevelDetails>() != null);
             run.Frames(2);
             run.Press(Keys.Enter);
-            run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading && run.Top<Loading>() == null, 1800);
-            return Playing(run, run.Top<GamePlay>());
+            return Playing(run, run.LevelLoaded(frames: 1800));
         }
 
         /// <summary>
@@ -309,9 +308,7 @@ namespace Corrupted.Tests
                 run.Frames(2);
                 run.Press(Keys.X);
                 run.Press(Keys.Enter);
-                run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>() != play && run.Top<GamePlay>().FinishedLoading
-                    && run.Top<Loading>() == null, 1800);
-                GamePlay retry = Playing(run, run.Top<GamePlay>());
+                GamePlay retry = Playing(run, run.LevelLoaded(play, 1800));
                 Assert.Equal(1, retry.levelData.levelNumber);
                 Assert.Same(hero, retry.ActivePlayers.Single());
                 Assert.Equal(hero.playerData.getMaxHP(), hero.HP);

@@ -200,7 +200,15 @@ namespace Corrupted.Tests
             game1.RemoveAllStates();
             game1.AddState(new Loading(game1, levelData, (sender, e) => game1.AddState(new GamePlay(game1, (MyDataTypes.LevelData)sender)),
                 new Microsoft.Xna.Framework.GameTime()));
-            Until(() => Top<GamePlay>() != null && Top<GamePlay>() != previous && Top<GamePlay>().FinishedLoading && Top<Loading>() == null);
+            return LevelLoaded(previous);
+        }
+
+        /// <summary>
+        /// Steps until a GamePlay other than <paramref name="previous"/> has loaded and Loading has gone; returns it.
+        /// </summary>
+        public GamePlay LevelLoaded(GamePlay previous = null, int frames = 600)
+        {
+            Until(() => Top<GamePlay>() != null && Top<GamePlay>() != previous && Top<GamePlay>().FinishedLoading && Top<Loading>() == null, frames);
             return Top<GamePlay>();
         }
 

@@ -68,8 +68,7 @@ namespace Corrupted.Tests
                 run.Until(() => run.Top<SelectLevel>() != null);
                 run.Press(Keys.A);
                 run.Press(Keys.Enter);
-                run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading);
-                GamePlay play = run.Top<GamePlay>();
+                GamePlay play = run.LevelLoaded();
                 PlayerUnit me = play.ActivePlayers[0];
                 Assert.Equal(0, play.levelData.levelNumber);
 
@@ -118,23 +117,30 @@ namespace Corrupted.Tests
             }
         }
 
+        /// <summary>
+        /// From the Main Menu, a saved hero in slot 0 who has reached <paramref name="maxLevel"/> is put on the given screen.
+        /// </summary>
+        private static void SavedHeroOn(GameRunner run, int maxLevel, Func<Game1, GameState> screen)
+        {
+            run.ToMainMenu();
+            run.game1.playerUnits[0].CreateNew("Ayla", 0);
+            run.game1.playerUnits[0].playerData.maxLevel = maxLevel;
+            run.game1.playerUnits[0].Load(run.game1.playerUnits[0].playerData);
+            run.game1.RemoveAllStates();
+            run.game1.AddState(screen(run.game1));
+            run.Frames(2);
+        }
+
         [Fact]
         public void MapOfAHeroAtTheLastLevelListsAllTwelveAndStartsTheFinalLevel()
         {
             using (GameRunner run = new GameRunner(trial: false))
             {
-                run.ToMainMenu();
                 // As SelectPlayer's StartGame does with a saved hero who has reached level 11.
-                run.game1.playerUnits[0].CreateNew("Ayla", 0);
-                run.game1.playerUnits[0].playerData.maxLevel = 11;
-                run.game1.playerUnits[0].Load(run.game1.playerUnits[0].playerData);
-                run.game1.RemoveAllStates();
-                run.game1.AddState(new SelectLevel(run.game1));
-                run.Frames(2);
+                SavedHeroOn(run, 11, game => new SelectLevel(game));
                 run.Press(Keys.A);
                 run.Press(Keys.Enter);
-                run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading);
-                GamePlay play = run.Top<GamePlay>();
+                GamePlay play = run.LevelLoaded();
                 Assert.Equal(11, play.levelData.levelNumber);
                 Assert.Equal(EventData.KeyEvent.Cutscene, play.eventHandler.currentEventType);
             }
@@ -149,17 +155,11 @@ namespace Corrupted.Tests
         {
             using (GameRunner run = new GameRunner(trial: false))
             {
-                run.ToMainMenu();
-                run.game1.playerUnits[0].CreateNew("Ayla", 0);
-                run.game1.playerUnits[0].Load(run.game1.playerUnits[0].playerData);
-                run.game1.RemoveAllStates();
-                run.game1.AddState(new ArcadeModeSelect(run.game1));
-                run.Frames(2);
+                SavedHeroOn(run, 0, game => new ArcadeModeSelect(game));
                 run.Press(Keys.Down);
                 run.Press(Keys.Down);
                 run.Press(Keys.Enter);
-                run.Until(() => run.Top<GamePlay>() != null && run.Top<GamePlay>().FinishedLoading);
-                GamePlay play = run.Top<GamePlay>();
+                GamePlay play = run.LevelLoaded();
                 Assert.Equal(LevelData.LevelMode.StopWaves, play.levelMode);
                 int waves = 0, last = 0;
                 run.Until(() =>
