@@ -143,11 +143,10 @@ namespace MyDataTypes
         public int[] Enchantment_Leadership_Costs = { 1, 1, 1, 1, 1, 1 };
         public int[] Enchantment_Leadership_Effects_Duration = { 30, 45, 60, 75, 90, 105 };
         /// <summary>
-        /// Integer division runs before the cast, so 105/150, 120/150 and 135/150 are each 0 and
-        /// those entries are 200; 150/150 is 1, giving 400. The resulting radii are 450, 200, 200,
-        /// 200, 400 and 600.
+        /// The multiplication runs before the integer division, so 200*105/150 is 140. The
+        /// resulting radii are 450, 340, 360, 380, 400 and 600.
         /// </summary>
-        public int[] Enchantment_Leadership_Effects_Radius = {450,200+(int)200*(105/150),200+(int)200*(120/150),200+(int)200*(135/150),200+(int)200*(150/150),600 };
+        public int[] Enchantment_Leadership_Effects_Radius = {450,200+(int)200*105/150,200+(int)200*120/150,200+(int)200*135/150,200+(int)200*150/150,600 };
         public string[] Enchancement_Leadership_Description = {"","Duration Of Boost +15s\nTeammate Radius +100%){",
             "Duration Of Boost +30s\nTeammate Radius +134%){",
             "Duration Of Boost +45s\nTeammate Radius +167%){",

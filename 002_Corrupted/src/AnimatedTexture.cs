@@ -133,13 +133,13 @@ namespace Corrupted {
             if (Paused)
                 return;
             TotalElapsed += elapsed;
-            // The rate divides the threshold. At rate 2 with TimePerFrame 0.1, a frame advances
-            // after 0.05 seconds.
+            // The rate divides the frame time. At rate 2 with TimePerFrame 0.1, a frame advances
+            // every 0.05 seconds.
             if (TotalElapsed > TimePerFrame/animationRate) {
                 Frame++;
                 // Keep the Frame between 0 and the total frames, minus one.
                 Frame %= framecount;
-                TotalElapsed -= TimePerFrame;
+                TotalElapsed -= TimePerFrame/animationRate;
                 // Wrapping back to frame 0 marks a finished cycle here, whether or not isOneCycle
                 // is set. This overload never holds on the last frame.
                 if (Frame == 0) {
@@ -193,11 +193,11 @@ namespace Corrupted {
 
         public void DrawFrame(SpriteBatch batch, int frame, Rectangle screenPosRect, SpriteEffects effect) {
             Rectangle sourcerect = new Rectangle(FrameWidth * frame, 0, FrameWidth, myTexture.Height);
-            batch.Draw(myTexture, screenPosRect, sourcerect, Color.White, Rotation, Origin, new SpriteEffects(), Depth);
+            batch.Draw(myTexture, screenPosRect, sourcerect, Color.White, Rotation, Origin, effect, Depth);
         }
         public void DrawFrame(SpriteBatch batch, int frame, Rectangle screenPosRect, SpriteEffects effect, Color color) {
             Rectangle sourcerect = new Rectangle(FrameWidth * frame, 0, FrameWidth, myTexture.Height);
-            batch.Draw(myTexture, screenPosRect, sourcerect, color, Rotation, Origin, new SpriteEffects(), Depth);
+            batch.Draw(myTexture, screenPosRect, sourcerect, color, Rotation, Origin, effect, Depth);
         }
         public void DrawFrame(SpriteBatch batch, int frame, Rectangle screenPosRect, Color color) {
             // Only the rectangle's top-left corner is used as the position. Its size plays no

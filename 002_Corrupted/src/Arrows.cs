@@ -330,7 +330,7 @@ namespace Corrupted
 					ArrowList.RemoveAt(i);
 				}
 				else
-					if (PixelColDetectionX(ArrowList[i].arrowBounds, ArrowList[i].direction) || PixelColDetectionY(ArrowList[i].arrowBounds, ArrowList[i].direction) || dynamicObjColDectX(ArrowList[i].arrowBounds, ArrowList[i].movingVelocity) || dynamicObjColDectY(ArrowList[i].arrowBounds, ArrowList[i].movingVelocity))
+					if (PixelColDetectionX(ArrowList[i].arrowBounds, ArrowList[i].direction) || PixelColDetectionY(ArrowList[i].arrowBounds, ArrowList[i].direction) || dynamicObjColDectX(ArrowList[i].arrowBounds, ArrowList[i].direction) || dynamicObjColDectY(ArrowList[i].arrowBounds, ArrowList[i].direction))
 					{
 						ArrowList.RemoveAt(i);
 					}

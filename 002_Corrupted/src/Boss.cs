@@ -704,10 +704,9 @@ namespace Corrupted
                         MovingToLocation = bossData.bossStages[stage].Location[evnt];
                         break;
                     case BossData.State.MeleeAttack:
-                        // sin/tan equals cos and cos*tan equals sin, so this is (-cos r, -sin r).
-                        // It is undefined where tan is 0 or infinite, for example r = 0.
-                        AttackingDirection.X = -(float)(Math.Sin(bossData.bossStages[stage].rotation[evnt]) / Math.Tan(bossData.bossStages[stage].rotation[evnt]));
-                        AttackingDirection.Y = -(float)(Math.Cos(bossData.bossStages[stage].rotation[evnt]) * Math.Tan(bossData.bossStages[stage].rotation[evnt]));
+                        // The swing points along (-cos r, -sin r), which is defined for every r.
+                        AttackingDirection.X = -(float)Math.Cos(bossData.bossStages[stage].rotation[evnt]);
+                        AttackingDirection.Y = -(float)Math.Sin(bossData.bossStages[stage].rotation[evnt]);
                         attacktimer = 0;
                         // attacktimer is cleared first because attack() only starts a swing when
                         // the timer is exactly 0.

@@ -167,7 +167,7 @@ namespace Corrupted
             switch (cameraMode)
             {
                 case CameraMode.ViewPlayers:
-                    if (isMoving)
+                    if (isMoving && gamePlay.ActivePlayers.Count > 0)
                     {
                         moveToOffset = updateCameraOnPlayers(gamePlay, true);
                         moveDirection = moveToOffset - offset;
@@ -273,10 +273,9 @@ namespace Corrupted
                 case CameraMode.followTarget:
                     if (isMoving)
                     {
-                        // This follows the target with the same offset that view currently has,
-                        // moving MoveSpeed pixels each frame and snapping once it is within one
-                        // step.
-                        moveToOffset = LocationToView - new Vector2(view.X, view.Y);
+                        // This moves toward the target MoveSpeed pixels each frame and snaps
+                        // once it is within one step.
+                        moveToOffset = LocationToView;
                         moveDirection = offset - moveToOffset;
                         moveDirection.Normalize();
                         if ((offset - moveToOffset).Length() > (moveDirection * MoveSpeed).Length())

@@ -53,9 +53,8 @@ namespace Corrupted
                 {
                     tileX = x / gamePlay.tileWidth;
 
-                    // The result is settled by the first tile reached: a tile without collision
-                    // ends the scan with false, and a tile with collision returns true only if one
-                    // of its pixels passes the threshold.
+                    // A tile without collision is passed over; a tile with collision returns
+                    // true as soon as one of its pixels passes the threshold.
                     if (gamePlay.LevelTiles[tileX, tileY].hasCollision)
                     {
                         // Pixel offset inside the tile. Tiles are treated as square, so tileWidth
@@ -78,7 +77,7 @@ namespace Corrupted
                     }
                     else
                     {
-                        return false;
+                        continue;
                     }
                 }
 

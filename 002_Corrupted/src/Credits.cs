@@ -107,7 +107,8 @@ namespace Corrupted
                     creditYLocation.Add(StartY);
                     currentCredit++;
                 }
-                else if (creditYLocation.Last() < EndY - 100)
+                // The screen ends once the last section's names have scrolled off too.
+                else if (creditYLocation.Last() < EndY - 100 - creditData.CreditList.Last().People.Count * spacer)
                 {
                     done = true;
                 }
@@ -133,7 +134,7 @@ namespace Corrupted
                         spriteBatch.DrawString(font2, creditData.CreditList[i].People[j], new Vector2(640 - font2.MeasureString(creditData.CreditList[i].People[j]).X / 2, x + 35 + j * spacer), Color.White);
                         // Only names in the first section are underlined.
                         if (i == 0)
-                            primBatch.DrawLine(new Vector2(640 - font.MeasureString(creditData.CreditList[i].People[j]).X / 2, x + 35 + j * spacer + font2.LineSpacing), new Vector2(640 + font.MeasureString(creditData.CreditList[i].People[j]).X / 2, x + 35 + j * spacer + font2.LineSpacing), Color.White, Color.White);
+                            primBatch.DrawLine(new Vector2(640 - font2.MeasureString(creditData.CreditList[i].People[j]).X / 2, x + 35 + j * spacer + font2.LineSpacing), new Vector2(640 + font2.MeasureString(creditData.CreditList[i].People[j]).X / 2, x + 35 + j * spacer + font2.LineSpacing), Color.White, Color.White);
                     }
                 }
             }

@@ -145,9 +145,9 @@ namespace Corrupted
             {
                 for (int x = testAreaOnObject.Left; x < testAreaOnObject.Right; x++)
                 {
-                    // The collision data is indexed as frame offset plus row times frame width
+                    // The collision data is indexed as frame offset plus row times texture width
                     // plus column. Reads past the end of the array are ignored rather than thrown.
-                    int location = x + ((frameWidth * backAnimation.Frame) + (y * frameWidth));
+                    int location = x + ((frameWidth * backAnimation.Frame) + (y * backAnimation.getTexture().Width));
                     if (location < objTex.colData.Length && objTex.colData[location] > 51)
                     {
                         return true;

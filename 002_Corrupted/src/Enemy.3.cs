@@ -27,14 +27,14 @@ namespace Corrupted
             this.moveSpeed = enemyData.moveRate;
             collisionRadius = 35;
             location = loc;
+            sizeX = 72;
+            sizeY = 72;
             LoadAnimations(enemy);
             path = new List<Vector2>();
             target = _target;
             unitState = UnitState.Moving;
             AIState = _state;
             attacktimerMax = 0.8f;
-            sizeX = 72;
-            sizeY = 72;
             // Blocking absorbs up to half the starting health, rounded down; for example, 25
             // health gives a DefendDamage of 12. This is read after HP is set from enemyData, so
             // the order of these lines matters.
@@ -51,7 +51,7 @@ namespace Corrupted
                 HitSound2 = ComContent.VillagerHit2;
             }
             // The rectangle is centred on location. With the 72-pixel size and location (100,
-            // 100), it spans 64 to 136 on each axis.
+            // 100), it spans 64 to 136 on each axis; a slime keeps the 40 set by LoadAnimations.
             collisionRectangle = new Rectangle(Convert.ToInt32(location.X) - sizeX / 2, Convert.ToInt32(location.Y) - sizeY / 2, sizeX, sizeY);
             collisionCenter = new Vector2();
             collisionCenter.X = collisionRectangle.Center.X;
@@ -79,8 +79,8 @@ namespace Corrupted
             #region Load All Animations
             if (enemyData.animation == MyDataTypes.EnemyData.Animations.Princess)
             {
-                // Slimes use a 40-pixel box instead of the 72 set in the constructor, so the
-                // rectangle and centre must be rebuilt here from the new size.
+                // Slimes use a 40-pixel box instead of the 72 set in the constructor before this
+                // call, so the rectangle and centre must be rebuilt here from the new size.
                 sizeX = 40;
                 sizeY = 40;
                 collisionRectangle = new Rectangle(Convert.ToInt32(location.X) - sizeX / 2, Convert.ToInt32(location.Y) - sizeY / 2, sizeX, sizeY);
@@ -91,9 +91,9 @@ namespace Corrupted
                 float movingFrameRate = Enemy.MovingFPS;
                 Moving = new AnimatedTexture(ref eType.WalkanimationOrigin, ref eType.WalkanimationFrame, ref GamePlay.LayerEnemy);
                 Moving.Load(textures.moving, eType.WalkanimationOrigin.Length, movingFrameRate);
-                // Slimes have no hit animation, but takingDamage is still created as an empty
-                // placeholder so code that compares or plays it has an object to use.
-                takingDamage = new AnimatedTexture(Vector2.Zero, 0, 1, GamePlay.LayerEnemy);
+                // Slimes have no hit animation: takingDamage is the idle animation, so code that
+                // compares or plays it has a loaded animation to use.
+                takingDamage = idle;
             }
             else
             {
@@ -196,13 +196,16 @@ namespace Corrupted
                         //should not move
                         overrideMovementAnimations = true;
                         // The knock-down animation copies the current rotation so the body falls
-                        // facing the way the enemy was facing.
-                        knockedDown.Rotation = currentAnimation.Rotation;
-                        knockedDown.Reset();
-                        currentAnimation = knockedDown;
+                        // facing the way the enemy was facing. Slimes have none.
+                        if (knockedDown != null)
+                        {
+                            knockedDown.Rotation = currentAnimation.Rotation;
+                            knockedDown.Reset();
+                            currentAnimation = knockedDown;
+                        }
                         return;
                     }
-                    else if (currentAnimation == knockedDown && currentAnimation.IsMaxFrame())
+                    else if (knockedDown == null || (currentAnimation == knockedDown && currentAnimation.IsMaxFrame()))
                     {
 
                         // Before the list entry is dropped, the enemy is removed from every
@@ -545,7 +548,18 @@ namespace Corrupted
                 if (HP < 1)
                 {
                     // During a super attack, a dead enemy is removed at once, with no knock-down,
-                    // drop or soul effect.
+                    // drop or soul effect. It still leaves its collision cells, and its spawn
+                    // point is flagged to create a replacement.
+                    for (int i = collisionRectangle.Left / gamePlay.checkSize; i <= collisionRectangle.Right / gamePlay.checkSize; ++i)
+                        for (int t = collisionRectangle.Top / gamePlay.checkSize; t <= collisionRectangle.Bottom / gamePlay.checkSize; ++t)
+                        {
+                            if (i < gamePlay.levelColMap.GetLength(0) && t < gamePlay.levelColMap.GetLength(1))
+                                gamePlay.levelColMap[i, t].charOnNode.Remove(this);
+                        }
+                    if (SpawnPoint != null)
+                    {
+                        SpawnPoint.SpawnAgain = true;
+                    }
                     gamePlay.Enemies.Remove(this);
                     return;
                 }
@@ -811,7 +825,10 @@ namespace Corrupted
                     // every 1 or 2 seconds.
                     attackBehaviorChange = (float)gamePlay.random.Next(1, 3);
                     movingDirection = new Vector2(gamePlay.random.Next(-10, 10) / 10.0f, gamePlay.random.Next(-10, 10) / 10.0f);
-                    movingDirection.Normalize();
+                    // A roll of zero on both axes leaves the enemy standing, as a zero vector
+                    // cannot be normalised.
+                    if (movingDirection != Vector2.Zero)
+                        movingDirection.Normalize();
                 }
                 AddFireParticle();
                 // When the fire effect ends, the burning enemy goes back to attacking the player.
@@ -920,7 +937,7 @@ namespace Corrupted
                     Vector2.DistanceSquared(ref temp, ref collisionCenter, out distance);
                     if (distance <= attackRange * attackRange)
                     {
-                        AttackingDirection = temp; //attack in the one direction
+                        AttackingDirection = temp - collisionCenter; //attack in the one direction
                         attack();
                         currentAnimation.Rotation = rotation - 1.57f;
                     }

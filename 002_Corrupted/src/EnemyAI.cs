@@ -265,9 +265,9 @@ namespace Corrupted
         private void attackingObjectStateMelee(float elapsed)
         {
 
-            // Keep chasing the current object while it has HP. Otherwise look for the nearest
-            // burnable object.
-            if (target.targetObject.HP > 0)
+            // Keep chasing the current object while it has HP. Otherwise (or once a swing has
+            // destroyed it and cleared the target) look for the nearest burnable object.
+            if (target.targetObject != null && target.targetObject.HP > 0)
             {
                 target.targetType = Target.TargetType.Object;
                 MovingToLocation = target.getTargetLocation();
@@ -307,7 +307,7 @@ namespace Corrupted
                         }
                 if (AHealthyTarget)
                     target.targetObject = closestObject;
-                else
+                else if (gamePlay.ActivePlayers.Count > 0)
                 {
                     AIState = AIStates.AttackPlayer;
                     target.targetType = Target.TargetType.Unit;
@@ -743,7 +743,7 @@ namespace Corrupted
                     velocity = Vector2.Zero;
                     unitState = UnitState.Hit;
                     overrideMovementAnimations = true;
-                    comboStage = 0;
+                    this.comboStage = 0;
                     // Being hit interrupts any swing and applies the full attack cooldown.
                     attacktimer = attacktimerMax;
                     currentAnimation.resetAnimation();
@@ -776,7 +776,8 @@ namespace Corrupted
                     }
                     else if (attackingUnit.comboStage == 5)
                     {
-                        // Only stage 5 knocks the enemy down. The get-up animation takes the same
+                        // Only stage 5 knocks the enemy down (a slime, which has no knock-down
+                        // animation, is only pushed back). The get-up animation takes the same
                         // rotation so it starts from the same facing.
                         movingDirection = direction * new Vector2(1, -1);
                         moveSpeed = 2.8f;
@@ -785,9 +786,12 @@ namespace Corrupted
 
                        
 
-                        knockedDown.Rotation = currentAnimation.Rotation;
-                        getUp.Rotation = currentAnimation.Rotation;
-                        currentAnimation = knockedDown;
+                        if (knockedDown != null)
+                        {
+                            knockedDown.Rotation = currentAnimation.Rotation;
+                            getUp.Rotation = currentAnimation.Rotation;
+                            currentAnimation = knockedDown;
+                        }
 
                     }
 

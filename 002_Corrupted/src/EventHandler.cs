@@ -669,10 +669,10 @@ namespace Corrupted
                                     {
                                         if (gamePlay.DestructObjs[x, y][k].objectData.objectType == ObjectData.ObjectType.PlayerDestruct)
                                         {
-                                            // Unlike CLEARDESTRUCTOBJECTS, HP is added without a
-                                            // check for values above zero, so a negative HP can
-                                            // cancel out a live portal.
-                                            count += gamePlay.DestructObjs[x, y][k].HP;
+                                            // As in CLEARDESTRUCTOBJECTS, only HP above zero is
+                                            // added, so a negative HP cannot cancel out a live portal.
+                                            if (gamePlay.DestructObjs[x, y][k].HP > 0)
+                                                count += gamePlay.DestructObjs[x, y][k].HP;
                                             countObjs++;
                                         }
                                     }
@@ -784,10 +784,10 @@ namespace Corrupted
             {
                 //if arena level keep looping events.
 
-                if (gamePlay.levelData.levelMode == LevelData.LevelMode.Story)
+                if (!IsArena && gamePlay.levelData.levelMode != LevelData.LevelMode.StopWaves)
                 {
 
-                    // Score-number levels end here. Each dropped coin still in the camera view
+                    // Levels that do not loop end here. Each dropped coin still in the camera view
                     // adds 0.6 to succesTimer, so 5 coins on screen add 3.0.
                     gamePlay.levelState = GamePlay.LevelState.Success;
 
@@ -824,8 +824,7 @@ namespace Corrupted
             }
 
             // Reads from levelData.levelEvents, not eventData. The two must be the same list, or
-            // the type read here will not match the event being run. On levels that do not loop,
-            // running past the end throws here.
+            // the type read here will not match the event being run.
             currentEventType = gamePlay.levelData.levelEvents.gameEvents[currentEvent].keyEvent;
 
             showEnemyPointers = false;

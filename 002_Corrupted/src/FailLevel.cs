@@ -109,7 +109,7 @@ namespace Corrupted
 
             // The story image is drawn from its source row 25 down, so its top 25 pixels are cut
             // off; the arena image is drawn whole at a fixed offset instead.
-            if (Mode == MyDataTypes.LevelData.LevelMode.Story) spriteBatch.Draw(failImage, Vector2.Zero, new Rectangle(0, 25, failImage.Width, failImage.Height), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.5f);
+            if (Mode == MyDataTypes.LevelData.LevelMode.Story) spriteBatch.Draw(failImage, Vector2.Zero, new Rectangle(0, 25, failImage.Width, failImage.Height - 25), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.5f);
             else spriteBatch.Draw(failImage, new Vector2(250, 80), null, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.5f);
 
             if (Mode == MyDataTypes.LevelData.LevelMode.Survive)

@@ -174,11 +174,11 @@ namespace Corrupted
 
         void StorageDevice_DeviceChanged(object sender, System.EventArgs e)
         {
-            // Runs only when the selected device is no longer connected. Clearing the stack inside
-            // the foreach works because RemoveAllStates only queues removals. The break stops
-            // after one reset, since every state is already queued by then. If MainMenu is the
-            // only state it stays, but a device is still requested again.
-            if (!storageDevice.IsConnected)
+            // Runs only when a device was selected and is no longer connected. Clearing the stack
+            // inside the foreach works because RemoveAllStates only queues removals. The break
+            // stops after one reset, since every state is already queued by then. If MainMenu is
+            // the only state it stays, but a device is still requested again.
+            if (storageDevice != null && !storageDevice.IsConnected)
             {
                 foreach (GameState gs in gameStates)
                 {
@@ -216,7 +216,7 @@ namespace Corrupted
         {
             foreach (GameState gs in gameStates)
             {
-                // Resets when any state is not MainMenu, or when the signed-out player was not
+                // Resets once when any state is not MainMenu, or when the signed-out player was not
                 // playing. Removals are only queued, so gameStates is not changed while this
                 // foreach runs.
                 if (gs.GetType() != typeof(MainMenu) || !playerUnits[(int)e.Gamer.PlayerIndex].Playing)
@@ -232,6 +232,7 @@ namespace Corrupted
                     }
                     PlayerStorageDevice[(int)e.Gamer.PlayerIndex] = null;
                     PlayerStorageContainers[(int)e.Gamer.PlayerIndex] = null;
+                    break;
                 }
             }
         }

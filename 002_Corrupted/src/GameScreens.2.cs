@@ -180,9 +180,11 @@ namespace Corrupted
             saveGameSelect = getSavedGameFile(PlayerIndex.One);
             if (saveGameSelect != null)
             {
-                // The file must hold at least one entry, and the first one is loaded into player
-                // one's unit.
+                // The first entry is loaded into player one's unit. A file without one leaves this
+                // screen as it is with no save.
                 List<MyDataTypes.PlayerData> PlayersSaves = getSaveData(saveGameSelect, PlayerIndex.One);
+                if (PlayersSaves.Count == 0)
+                    return;
                 //put selected save into playerunit
                 game1.playerUnits[0].Load(PlayersSaves[0]);
 
@@ -267,11 +269,10 @@ namespace Corrupted
 
             // Store the device that was selected.
             device = Guide.EndShowStorageDeviceSelector(result);
-            StorageContainer container =
-                device.OpenContainer("Corrupted");
             if (device != null && device.IsConnected)
             {
-                
+                StorageContainer container =
+                    device.OpenContainer("Corrupted");
 
                 if (File.Exists(savedGame))
                 {
@@ -290,9 +291,9 @@ namespace Corrupted
 
                     stream.Close();
                 }
+                // Dispose the container, to commit any changes.
+                container.Dispose();
             }
-            // Dispose the container, to commit any changes.
-            container.Dispose();
             return PlayersSaves;
         }
 

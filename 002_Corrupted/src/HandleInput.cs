@@ -44,11 +44,13 @@ namespace Corrupted
         {
             gameTime = _gameTime;
             isConnected = IsConnected;
+            menuInputTime += (float)_gameTime.ElapsedGameTime.TotalSeconds;
         }
 
         public virtual void update(GameTime _gameTime)
         {
             gameTime = _gameTime;
+            menuInputTime += (float)_gameTime.ElapsedGameTime.TotalSeconds;
         }
     }
 

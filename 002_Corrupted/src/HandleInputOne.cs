@@ -66,7 +66,8 @@ namespace Corrupted
                             }
                         }
                     }
-                    else
+                    // Another pad's profile clears gamer only when this pad has none.
+                    else if (Gamer.SignedInGamers[playerIndex] == null)
                     {
                         gamer = null;
                     }

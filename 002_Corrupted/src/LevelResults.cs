@@ -66,11 +66,12 @@ namespace Corrupted
                         countCheck++;
                     if (game1.playerUnits[i].LevelDamageReceived == 0)
                         countCheck++;
+                    if (game1.playerUnits[i].levelCorruptionDamage == 0)
+                        countCheck++;
                 }
             }
-            // Four tracked stats per player (kills, melee, ranged, received); corruption damage is
-            // counted but not part of this total.
-            countMax = countPlayers * 4;
+            // Five tracked stats per player (kills, melee, ranged, received, corruption).
+            countMax = countPlayers * 5;
 
             kills = new int[4];
             meleeDamage = new int[4];

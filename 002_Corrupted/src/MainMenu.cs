@@ -101,9 +101,9 @@ namespace Corrupted
 
         private void loadStoryMode(object sender, EventArgs e)
         {
-            // Campaign starts only while the storage device is still connected. Otherwise the
-            // selection does nothing.
-            if (Game1.storageContainer.StorageDevice.IsConnected)
+            // Campaign starts only once a storage container is open on a device that is still
+            // connected. Otherwise the selection does nothing.
+            if (Game1.storageContainer != null && Game1.storageContainer.StorageDevice.IsConnected)
             {
                 enableDrawState = false;
                 enableUpdateState = false;
@@ -114,7 +114,7 @@ namespace Corrupted
         private void loadArcadeMode(object sender, EventArgs e)
         {
             // In trial mode Arena never loads. It shows the purchase prompt instead.
-            if (Game1.storageContainer.StorageDevice.IsConnected && !Guide.IsTrialMode)
+            if (Game1.storageContainer != null && Game1.storageContainer.StorageDevice.IsConnected && !Guide.IsTrialMode)
             {
                 enableDrawState = false;
                 enableUpdateState = false;

@@ -226,6 +226,7 @@ namespace Corrupted
             int j = 0;          // This int is used when a sub menu is selected.
             foreach (MenuItem m in menuItems)                                                   // For each menu item in the list of menu items..
             {
+                j = 0;
                 if (m.subMenu == null)
                 {
                     if (selectedItem == i)                                                      // If we're hovering over the menu option..
@@ -235,8 +236,8 @@ namespace Corrupted
                 }
                 else
                 {
-                    // j starts at 0 and only grows inside a selected sub-menu, so after that entry
-                    // this check reads later positions; an empty sub-menu throws here.
+                    // j restarts at 0 for each entry, so this checks the first sub-item; an empty
+                    // sub-menu throws here.
                     if (m.subMenu.menuItems[j] == null)
                     {
                         if (selectedItem == i)                                                      // If we're hovering over the menu option..
@@ -248,8 +249,6 @@ namespace Corrupted
                     {
                         if (selectedItem == i)
                         {
-                            // j is not reset per sub-menu, so the compare against the sub-menu's
-                            // selectedItem works only for the first sub-menu drawn while selected.
                             foreach (MenuItem subItem in m.subMenu.menuItems)
                             {
                                 if (subItem.Text != null)
@@ -285,6 +284,7 @@ namespace Corrupted
             int j = 0;                  // This int is used when the sub menu is selected.
             foreach (MenuItem m in menuItems)                                                   // For each menu item in the list of menu items..
             {
+                j = 0;
                 if (m.subMenu == null)                                                          // .. If the menu item isn't a sub menu, it's all the same, foreach's don't work
                 {
                     // Shadow first so the main text is painted over it.
@@ -355,6 +355,7 @@ namespace Corrupted
             int j = 0;                  // This int is used when the sub menu is selected.
             foreach (MenuItem m in menuItems)                                                   // For each menu item in the list of menu items..
             {
+                j = 0;
                 if (m.subMenu == null)                                                          // .. If the menu item isn't a sub menu, it's all the same, foreach's don't work
                 {
 
@@ -396,9 +397,7 @@ namespace Corrupted
                             {
                                 if (m.subMenu.selectedItem == j)                                            // If we're hovering over the sub menu option..
                                 {
-                                    // This draws the parent entry's Text at the parent location,
-                                    // not the sub-item's shadow.
-                                    spriteBatch.DrawString(font, m.Text, m.location + Shadow, Color.Lerp(ShadowColor, SelectedItemColor, 0.5f));
+                                    spriteBatch.DrawString(font, subItem.Text, subItem.location + Shadow, Color.Lerp(ShadowColor, SelectedItemColor, 0.5f));
                                     spriteBatch.DrawString(font, subItem.Text, subItem.location, SelectedItemColor);   // Draw in highlight color
                                 }
                                 else

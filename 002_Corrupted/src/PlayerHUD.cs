@@ -85,7 +85,7 @@ namespace Corrupted
         static Texture2D HealthBorder;
         static Texture2D HealthBar;
         static Texture2D CorruptionBorder;
-        static AnimatedTexture healthPowerUp;
+        AnimatedTexture healthPowerUp;
         Vector2 healthUpLoc;
         ColorChanger colorChanger;
         int SAttackBarYLoc;

@@ -555,6 +555,9 @@ namespace Corrupted
             IAsyncResult asyncResult = null;
 
             game.inputOne[(int)playerIndex].getGamerInfo();
+            // Without a signed-in profile on this pad there is no save to delete.
+            if (game.inputOne[(int)playerIndex].gamer == null)
+                return result;
             string GamerTag = game.inputOne[(int)playerIndex].gamer.Gamertag;
 
             if (!Guide.IsVisible)

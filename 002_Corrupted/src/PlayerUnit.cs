@@ -1892,7 +1892,7 @@ namespace Corrupted
                     {
                         if (gamePlay.ActivePlayers[i] != this &&
                             gamePlay.ActivePlayers[i].unitState == UnitState.Dead
-                            && gamePlay.ActivePlayers[i].HealthPotions < 1)
+                            && gamePlay.ActivePlayers[i].HealthPotions < 1 && HealthPotions > 0)
                         {
                             if ((collisionCenter - gamePlay.ActivePlayers[i].collisionCenter).Length() < 130)
                             {

@@ -36,16 +36,16 @@ namespace Corrupted
                     break;
                 case PowerupObjectData.PowerupType.Fire:
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
+                    animation.Load(GamePlay.fireGemTex, 4, 3.5f);
                     collisionRect = new Rectangle((int)location.X, (int)location.Y, animation.getFrameWidth(),
                      GamePlay.fireGemTex.Height);
-                    animation.Load(GamePlay.fireGemTex, 4, 3.5f);
 
                     break;
                 case PowerupObjectData.PowerupType.Ice:
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
+                    animation.Load(GamePlay.iceGemTex, 4, 3.5f);
                     collisionRect = new Rectangle((int)location.X, (int)location.Y, animation.getFrameWidth(),
                        GamePlay.iceGemTex.Height);
-                    animation.Load(GamePlay.iceGemTex, 4, 3.5f);
                     break;
             }
 
@@ -77,7 +77,7 @@ namespace Corrupted
                     break;
                 case PowerupObjectData.PowerupType.Ice:
                     animation = new AnimatedTexture(new Vector2(5), 0, 1, 0.83f);
-                    animation.Load(GamePlay.iceGemTex, 5, 3.5f);
+                    animation.Load(GamePlay.iceGemTex, 4, 3.5f);
                     collisionRect = new Rectangle((int)loc.X, (int)loc.Y, animation.getFrameWidth(),
                         GamePlay.iceGemTex.Height);          
                     break;

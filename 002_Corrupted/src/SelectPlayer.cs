@@ -343,7 +343,7 @@ namespace Corrupted
                 if (invalidCharacter || keyboardInput.Length > 12)
                 {
                     String invalidLetters = "";
-                    if (keyboardInput.Length > 11)
+                    if (keyboardInput.Length > 12)
                     {
                         invalidLetters = "Please pick a name that is shorter than 12 characters";
                     }

@@ -51,9 +51,9 @@ namespace Corrupted
             spriteBatch.Draw(Mask, new Rectangle(70, 80, 1145, 530), Color.White);
 
             spriteBatch.DrawString(font, "Rush High Scores", new Vector2(640 + 3, 85 + 3), Color.Black,
-            0, new Vector2(font.MeasureString("Waves High Scores").X / 2, 0), 1.2f, SpriteEffects.None, 0);
+            0, new Vector2(font.MeasureString("Rush High Scores").X / 2, 0), 1.2f, SpriteEffects.None, 0);
             spriteBatch.DrawString(font, "Rush High Scores", new Vector2(640, 85), Color.Yellow,
-                0, new Vector2(font.MeasureString("Waves High Scores").X / 2, 0), 1.2f, SpriteEffects.None, 0);
+                0, new Vector2(font.MeasureString("Rush High Scores").X / 2, 0), 1.2f, SpriteEffects.None, 0);
             
             //player
             spriteBatch.DrawString(font, "Players", new Vector2(400 + 3, 150 + 3), Color.Black,
@@ -73,10 +73,9 @@ namespace Corrupted
             spriteBatch.DrawString(font, "Kills", new Vector2(1000, 150), Color.Yellow, 
                 0, new Vector2(font.MeasureString("Kills").X / 2, 0), 1f, SpriteEffects.None, 0);
 
-            // The table is drawn only when arena scores exist, but the rows are read from
-            // stopWavesHighScores, so that array must hold at least seven entries whenever
-            // arenaHighScores is non-null.
-            if (Game1.gameData.arenaHighScores != null)
+            // The table is drawn only when rush scores exist; the array must then hold at least
+            // seven entries.
+            if (Game1.gameData.stopWavesHighScores != null)
             {
 
                 /*Scores*/

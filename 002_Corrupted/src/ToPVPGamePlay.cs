@@ -44,9 +44,11 @@ namespace Corrupted
             savedGame = getSavedGameFile(0);
             if (savedGame != null)
             {
-                // Assumes the save holds at least two PlayerData entries. Fewer entries make the
-                // index below throw.
+                // The save must hold at least two PlayerData entries; with fewer this screen
+                // stays as it is with no save.
                 savedPlayers = getSaveData(savedGame, 0);
+                if (savedPlayers.Count < 2)
+                    return;
 
                 // Load the first playerData into our playerUnit array.
                 game1.playerUnits[0].Load(savedPlayers[0]);

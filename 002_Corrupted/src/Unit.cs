@@ -580,7 +580,7 @@ namespace Corrupted
                     currentAnimation = Attack1;
                     break;
                 case CutsceneData.Animations.Attack2:
-                    currentAnimation = Attack1;
+                    currentAnimation = Attack2;
                     break;
                 case CutsceneData.Animations.Defend:
                     currentAnimation = defend;

@@ -250,11 +250,16 @@ namespace Corrupted.Tests
                 PlayUntil(run, () => hero.gold > 0, 300);
                 Assert.Equal(play.coinValue, hero.gold);
 
+                hero.levelCorruptionDamage = 3;
                 RunOutEvents(run, play);
                 Play(run, 30);
                 Assert.Same(play, run.Top<GamePlay>());
                 run.Press(Keys.Enter);
                 run.Until(() => run.Top<SucceedLevel>() != null);
+                // The results count every stat up, corruption damage too, before they offer to go on.
+                SucceedLevel results = run.Top<SucceedLevel>();
+                run.Until(() => Field<bool>(results, "doneCounting"));
+                Assert.Equal(3, ((int[])typeof(LevelResults).GetField("corruptionDamage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(results))[0]);
                 PlayerData saved = ReadHero(save);
                 Assert.Equal(200 + play.coinValue, saved.gold);
                 Assert.Equal(3, saved.maxLevel);
@@ -365,6 +370,18 @@ namespace Corrupted.Tests
                 Assert.Equal(0, hero.Might_Damage);
                 Assert.Equal(200, hero.gold);
                 Assert.Equal(30, hero.HPmax);
+
+                // Helpful Boost, the third row of the Enchantment tab (RB twice), twice: its second rank's radius.
+                run.Press(Keys.E);
+                run.Press(Keys.E);
+                run.Press(Keys.Down);
+                run.Press(Keys.Down);
+                run.Press(Keys.A);
+                run.Press(Keys.A);
+                Assert.Equal(340, run.game1.playerUnits[0].playerData.Enchantment_Leadership_Radius);
+                run.Press(Keys.Escape);
+                run.Press(Keys.Q);
+                run.Press(Keys.Q);
 
                 // Striking Distance, the fourth row, twice: its second rank takes that row's own effect.
                 for (int row = 0; row < 3; row++)
@@ -566,6 +583,79 @@ namespace Corrupted.Tests
                 Assert.InRange(times[1] - times[0], 0.5, 1.1);
                 Assert.All(times.Skip(2).Zip(times.Skip(1), (later, earlier) => later - earlier), gap => Assert.InRange(gap, 0.99, 1.1));
                 Assert.Equal(Arrow.AType.Normal, hero.playerPower);
+            }
+        }
+
+        /// <summary>
+        /// A slime (level 11's enemy type with the Princess sheets) keeps its 40-pixel box, takes blows
+        /// without a hit animation of its own, and having no knock-down, is gone on the update after the last.
+        /// </summary>
+        [Fact]
+        public void ASlimeHasItsSmallBoxAndFallsToBlowsWithoutAKnockDown()
+        {
+            using (GameRunner run = new GameRunner(trial: false))
+            {
+                run.ToMainMenu();
+                run.game1.NoEvents = true;
+                GamePlay play = Playing(run, run.StartLevel("Levels//level11//levelData"));
+                PlayerUnit hero = play.ActivePlayers[0];
+                Enemy slime = new Enemy(play.EnemiesTypes.First(e => e.enemyData.animation == EnemyData.Animations.Princess),
+                    hero.location + new Vector2(60, 0), new Enemy.Target(hero), play, Unit.AIStates.AttackPlayer, DropType.Nothing);
+                Assert.Equal(new Rectangle((int)slime.location.X - 20, (int)slime.location.Y - 20, 40, 40), slime.collisionRectangle);
+                play.Enemies.Add(slime);
+                for (int i = 0; i < 600 && play.Enemies.Contains(slime); i++)
+                    Play(run, 1, Toward(hero, slime));
+                Assert.DoesNotContain(slime, play.Enemies);
+                Assert.Equal(1, hero.levelKills);
+            }
+        }
+
+        /// <summary>
+        /// An enemy that waits beside the hero (its Wait behaviour) still swings at him when he is in reach.
+        /// </summary>
+        [Fact]
+        public void AnEnemyWaitingBesideTheHeroSwingsAtHim()
+        {
+            using (GameRunner run = new GameRunner(trial: false))
+            {
+                GamePlay play = QuietLevel(run);
+                PlayerUnit hero = play.ActivePlayers[0];
+                Enemy villager = new Enemy(play.EnemiesTypes[0], hero.location + new Vector2(60, 0), new Enemy.Target(hero), play,
+                    Unit.AIStates.AttackPlayer, DropType.Nothing);
+                FieldInfo attackState = typeof(Enemy).GetField("attackState", BindingFlags.NonPublic | BindingFlags.Instance);
+                attackState.SetValue(villager, Enum.Parse(attackState.FieldType, "Wait"));
+                typeof(Unit).GetField("attackBehaviorChange", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(villager, 1000f);
+                play.Enemies.Add(villager);
+                int heroHP = hero.HP;
+                PlayUntil(run, () => hero.HP < heroHP, 600);
+                Assert.Equal("Wait", attackState.GetValue(villager).ToString());
+            }
+        }
+
+        /// <summary>
+        /// An enemy sent at a burnable object (a barricade of level 6) breaks it, then goes for the next one.
+        /// </summary>
+        [Fact]
+        public void AnEnemyThatBreaksABurnableObjectGoesForTheNext()
+        {
+            using (GameRunner run = new GameRunner(trial: false))
+            {
+                run.ToMainMenu();
+                run.game1.NoEvents = true;
+                GamePlay play = Playing(run, run.StartLevel("Levels//level6//levelData"));
+                PlayerUnit hero = play.ActivePlayers[0];
+                DestructObjectData barricade = play.levelData.levelObjs.OfType<DestructObjectData>().First(o => o.objectType == ObjectData.ObjectType.EnemyDestruct);
+                barricade.location = hero.location + new Vector2(400, 0);
+                DestructObj first = new DestructObj(play, barricade);
+                play.DestructObjs[(int)(barricade.location.X / GamePlay.objGridSize), (int)(barricade.location.Y / GamePlay.objGridSize)].Add(first);
+                first.HP = 1;
+                Enemy villager = new Enemy(play.EnemiesTypes[0], first.CollisionCenter + new Vector2(0, -70), new Enemy.Target(first), play,
+                    Unit.AIStates.AttackObject, DropType.Nothing);
+                play.Enemies.Add(villager);
+                PlayUntil(run, () => first.HP <= 0, 600);
+                PlayUntil(run, () => villager.target.targetObject != null && villager.target.targetObject != first
+                    && villager.target.targetObject.HP < barricade.HP, 1200);
+                Assert.Equal(ObjectData.ObjectType.EnemyDestruct, villager.target.targetObject.objectData.objectType);
             }
         }
     }

@@ -299,6 +299,28 @@ namespace Corrupted.Tests
         }
 
         /// <summary>
+        /// A level in Corrupt mode: its heroes start full of Corruption, and its last event ends it in success
+        /// like any level that does not loop.
+        /// </summary>
+        [Fact]
+        public void ACorruptLevelStartsFullOfCorruptionAndEndsInSuccessAfterItsLastEvent()
+        {
+            using (GameRunner run = new GameRunner())
+            {
+                run.ToMainMenu();
+                LevelData level = run.game1.Content.Load<LevelData>("Levels//level1//levelData");
+                level.levelMode = LevelData.LevelMode.Corrupt;
+                level.levelEvents.gameEvents = new List<EventData.GameEvent>
+                {
+                    new EventData.GameEvent { keyEvent = EventData.KeyEvent.Time, eventTimer = 1 }
+                };
+                GamePlay play = run.StartLevel("Levels//level1//levelData");
+                Assert.Equal(play.ActivePlayers[0].CorruptionMax, play.ActivePlayers[0].Corruption);
+                Until(run, play, () => play.levelState == GamePlay.LevelState.Success, 300);
+            }
+        }
+
+        /// <summary>
         /// Events that fail the level: level 3's TimeFail running out with its guards standing, and
         /// level 4's StopRush once as many enemies as it allows have reached their goal (here one).
         /// Either way the level fails and FailLevel follows.
@@ -401,7 +423,7 @@ namespace Corrupted.Tests
                     states = order,
                     StageEndHP = 0,
                     Location = order.Select(s => s == BossData.State.BlinkToLocation ? new Vector2(700, 300) : new Vector2(900, 450)).ToList(),
-                    rotation = order.Select(s => 1f).ToList(),
+                    rotation = order.Select(s => s == BossData.State.MeleeAttack ? 0f : 1f).ToList(),
                     ImmuneToDamage = order.Select(s => s == BossData.State.Wait).ToList(),
                     moveSpeed = order.Select(s => 1.2f).ToList(),
                     time = order.Select(s => s == BossData.State.Wait ? 4f : s == BossData.State.AttackPlayer ? 3f : 0.5f).ToList()
@@ -416,15 +438,20 @@ namespace Corrupted.Tests
 
                 var seen = new List<BossData.State> { boss.currentState };
                 bool arrows = false;
+                Vector2 swing = Vector2.Zero;
                 Until(run, play, () =>
                 {
                     if (seen.Last() != boss.currentState)
                         seen.Add(boss.currentState);
                     arrows |= play.arrows.ArrowList.Any(a => a.boss == boss);
+                    if (boss.currentState == BossData.State.MeleeAttack)
+                        swing = boss.AttackingDirection;
                     return boss.currentState == BossData.State.Wait;
                 }, 1500);
                 Assert.Equal(order.TakeWhile(s => s != BossData.State.Wait).Append(BossData.State.Wait), seen.SkipWhile(s => s != order[0]));
                 Assert.True(arrows, "the ranged states loosed arrows");
+                // The melee swing at rotation 0 points along -X.
+                Assert.Equal(new Vector2(-1, 0), swing);
 
                 foreach (bool immune in new[] { true, false })
                 {

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Xml.Serialization;
 using Corrupted;
+using Microsoft.Xna.Framework.Input;
 using MyDataTypes;
 using Xunit;
 
@@ -39,6 +40,26 @@ namespace Corrupted.Tests
                 run.ToMainMenu();
                 Assert.Equal(0.8f, run.game1.MusicVolume);
                 Assert.Equal(0.8f, Game1.gameData.MusicVolume);
+            }
+        }
+
+        /// <summary>
+        /// Start held through the title and let go as the Main Menu first shows, before its storage is open:
+        /// Campaign waits for the storage; Start once it is open goes on to player select.
+        /// </summary>
+        [Fact]
+        public void StartLetGoAsTheMenuAppearsWaitsForTheStorage()
+        {
+            using (GameRunner run = new GameRunner())
+            {
+                run.Press(Keys.A);
+                for (int i = 0; i < 600 && run.Top<MainMenu>() == null; i++)
+                    run.Frames(1, Keys.Enter);
+                run.Frames(1);
+                Assert.Null(run.Top<Loading>());
+                run.Until(() => Game1.gameData != null);
+                run.Press(Keys.Enter);
+                run.Until(() => run.Top<SelectPlayer>() != null);
             }
         }
     }
